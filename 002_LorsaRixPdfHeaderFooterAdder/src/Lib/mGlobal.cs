@@ -1,0 +1,7 @@
+namespace LorsaRix.PdfHeaderFooterAdderLib
+{
+    public static class mGlobal
+    {
+        public static cSettings objGlobalSettings = null;
+    }
+}
