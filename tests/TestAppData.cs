@@ -19,23 +19,29 @@ namespace LorsaRix.Tests
             return strFolder;
         }
 
-        /// <summary>While action runs, clicks the button named buttonText on the first other form that opens.</summary>
-        public static void AnswerDialog(string buttonText, Action action)
+        /// <summary>
+        /// While action runs, each form that opens is answered in turn by clicking the next of
+        /// buttonTexts; returns the number of forms answered.
+        /// </summary>
+        public static int AnswerDialogs(Action action, params string[] buttonTexts)
         {
-            Form[] objBefore = Application.OpenForms.Cast<Form>().ToArray();
+            var objAnswered = new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>());
+            int intNext = 0;
             Timer objTimer = new Timer { Interval = 200 };
             objTimer.Tick += (s, e) =>
             {
-                Form objDialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !objBefore.Contains(f) && f.Visible);
-                Button objButton = objDialog == null ? null : FindButton(objDialog, buttonText);
+                Form objDialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !objAnswered.Contains(f) && f.Visible);
+                Button objButton = objDialog == null || intNext >= buttonTexts.Length ? null : FindButton(objDialog, buttonTexts[intNext]);
                 if (objButton != null)
                 {
-                    objTimer.Stop();
+                    objAnswered.Add(objDialog);
+                    intNext++;
                     objButton.PerformClick();
                 }
             };
             objTimer.Start();
             try { action(); } finally { objTimer.Stop(); }
+            return intNext;
         }
 
         static Button FindButton(Control objParent, string buttonText)

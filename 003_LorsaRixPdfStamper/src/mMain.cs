@@ -53,7 +53,7 @@ namespace LorsaRix.PdfStamper
             try
             {
                 Application.EnableVisualStyles();
-                iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+                iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
 
                 // The file dictionary is created before any form opens, so ToPDF can enumerate it
                 // even when no files are added.
@@ -321,7 +321,7 @@ namespace LorsaRix.PdfStamper
                     {
                         // The lines are joined and then trimmed, so text made only of blank or
                         // whitespace lines counts as no watermark.
-                        string strTempWatermark = Strings.Trim(string.Join("\r\n", PDFWatermark.watermarkText));
+                        string strTempWatermark = string.Join("\r\n", PDFWatermark.watermarkText).Trim();
 
                         if (string.Compare(strTempWatermark, "") != 0)
                         {

@@ -71,7 +71,7 @@ namespace LorsaRix.Tests.PdfHeaderFooterAdder
             using (fSaveFilesAsPdf objForm = OpenDialog())
             {
                 objForm.FBD.SelectedPath = strFolder;
-                TestAppData.AnswerDialog("OK", () => objForm.cmdBrowse.PerformClick());
+                TestAppData.AnswerDialogs(() => objForm.cmdBrowse.PerformClick(), "OK");
                 Assert.True(objForm.optCustomFolder.Checked);
                 Assert.Equal(strFolder, objForm.tbDestinationFolder.Text);
             }
