@@ -59,7 +59,7 @@ namespace LorsaRix.PdfStamper
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.AcceptButton = this.cmdSave;
             this.CancelButton = this.cmdCancel;
             this.Load += new EventHandler(this.frmWatermark_Load);
