@@ -21,10 +21,11 @@ namespace LorsaRix.Tests
 
         /// <summary>
         /// While action runs, each form that opens is answered in turn by clicking the next of
-        /// buttonTexts; returns the number of forms answered.
+        /// buttonTexts; returns the titles of the forms answered.
         /// </summary>
-        public static int AnswerDialogs(Action action, params string[] buttonTexts)
+        public static string[] AnswerDialogs(Action action, params string[] buttonTexts)
         {
+            var lstTitles = new System.Collections.Generic.List<string>();
             var objAnswered = new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>());
             int intNext = 0;
             Timer objTimer = new Timer { Interval = 200 };
@@ -35,13 +36,14 @@ namespace LorsaRix.Tests
                 if (objButton != null)
                 {
                     objAnswered.Add(objDialog);
+                    lstTitles.Add(objDialog.Text);
                     intNext++;
                     objButton.PerformClick();
                 }
             };
             objTimer.Start();
             try { action(); } finally { objTimer.Stop(); }
-            return intNext;
+            return lstTitles.ToArray();
         }
 
         static Button FindButton(Control objParent, string buttonText)

@@ -80,13 +80,13 @@ namespace LorsaRix.Tests.PdfStamper
             StartLikeMain();
             using (fSaveFilesAsPdf objForm = OpenOptions())
             {
-                Assert.Equal(2, TestAppData.AnswerDialogs(() => objForm.cbNewWatermark.PerformClick(), "OK", "Save"));
+                Assert.Equal(2, TestAppData.AnswerDialogs(() => objForm.cbNewWatermark.PerformClick(), "OK", "Save").Length);
                 Assert.Equal(new object[] { "Profile1" }, objForm.lbTemplatesWatermark.Items.Cast<object>());
                 mSecurityWatermark.sPDFWatermark objSaved = mTemplatesWatermark.LoadTemplateWatermark(Path.Combine(mSecurityWatermark.GetTemplatesFolder(), "Profile1.wprofile"));
                 Assert.Equal(mSecurityWatermark.enWatermarkType.eWatermarkText, objSaved.WatermarkType);
 
                 objForm.lbTemplatesWatermark.SelectedIndex = 0;
-                Assert.Equal(1, TestAppData.AnswerDialogs(() => objForm.cbEditWatermark.PerformClick(), "Save"));
+                Assert.Equal(1, TestAppData.AnswerDialogs(() => objForm.cbEditWatermark.PerformClick(), "Save").Length);
 
                 objForm.cbRemoveWatermark.PerformClick();
                 Assert.Empty(objForm.lbTemplatesWatermark.Items);
@@ -166,7 +166,7 @@ namespace LorsaRix.Tests.PdfStamper
             {
                 frmMain.Show();
                 frmMain.lstFiles.Items.AddRange(arrFiles);
-                Assert.Equal(1, TestAppData.AnswerDialogs(() => frmMain.cmdProcess.PerformClick(), "Reprocess"));
+                Assert.Equal(1, TestAppData.AnswerDialogs(() => frmMain.cmdProcess.PerformClick(), "Reprocess").Length);
             }
             foreach (string strName in new[] { "a.pdf", "b.pdf" })
             {
@@ -222,13 +222,13 @@ namespace LorsaRix.Tests.PdfStamper
             string strLocked = MakePdf(strFolder, "locked.pdf", 1, "secret");
             byte[] arrLocked = File.ReadAllBytes(strLocked);
             string strOpen = MakePdf(strFolder, "open.pdf", 1);
-            int intAnswered = TestAppData.AnswerDialogs(() => RunBatch(strLocked, strOpen), "OK");
+            int intAnswered = TestAppData.AnswerDialogs(() => RunBatch(strLocked, strOpen), "OK").Length;
             Assert.Equal(1, intAnswered);
             Assert.Equal(arrLocked, File.ReadAllBytes(strLocked));
             Assert.Contains("(DRAFT)", PageContents(strOpen)[0]);
 
             mGlobal.objGlobalSettings.intIgnorePassword = -1;
-            Assert.Equal(0, TestAppData.AnswerDialogs(() => RunBatch(strLocked), "OK"));
+            Assert.Equal(0, TestAppData.AnswerDialogs(() => RunBatch(strLocked), "OK").Length);
         }
 
         [Fact]
@@ -244,7 +244,7 @@ namespace LorsaRix.Tests.PdfStamper
             try
             {
                 File.Delete(strManual);
-                Assert.Equal(0, TestAppData.AnswerDialogs(() => mMain.OpenHelpPDFFile(), "OK"));
+                Assert.Equal(0, TestAppData.AnswerDialogs(() => mMain.OpenHelpPDFFile(), "OK").Length);
                 System.Threading.Thread.Sleep(500);
                 Assert.False(File.Exists(strLog));
 
