@@ -18,12 +18,12 @@ public partial class fMain : Form
     {
         get
         {
-            return z;
+            return _cmdHelp;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            z = value;
+            _cmdHelp = value;
         }
     }
 
@@ -109,12 +109,12 @@ public partial class fMain : Form
     {
         get
         {
-            return aa;
+            return _ToolStripMenuItem8;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            aa = value;
+            _ToolStripMenuItem8 = value;
         }
     }
 
@@ -174,12 +174,12 @@ public partial class fMain : Form
     {
         get
         {
-            return ab;
+            return _ToolStripMenuItem7;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            ab = value;
+            _ToolStripMenuItem7 = value;
         }
     }
 
@@ -239,12 +239,12 @@ public partial class fMain : Form
     {
         get
         {
-            return ac;
+            return _il;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            ac = value;
+            _il = value;
         }
     }
 
@@ -304,12 +304,12 @@ public partial class fMain : Form
     {
         get
         {
-            return ad;
+            return _ToolStripSeparator2;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            ad = value;
+            _ToolStripSeparator2 = value;
         }
     }
 
@@ -317,12 +317,12 @@ public partial class fMain : Form
     {
         get
         {
-            return ae;
+            return _lblPSTsOpened;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            ae = value;
+            _lblPSTsOpened = value;
         }
     }
 
@@ -330,12 +330,12 @@ public partial class fMain : Form
     {
         get
         {
-            return af;
+            return _lblActiveFolder;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            af = value;
+            _lblActiveFolder = value;
         }
     }
 
@@ -343,12 +343,12 @@ public partial class fMain : Form
     {
         get
         {
-            return ag;
+            return _lblLoadingFolder;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            ag = value;
+            _lblLoadingFolder = value;
         }
     }
 
@@ -356,12 +356,12 @@ public partial class fMain : Form
     {
         get
         {
-            return ah;
+            return _pbLoadingFolder;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            ah = value;
+            _pbLoadingFolder = value;
         }
     }
 
@@ -395,12 +395,12 @@ public partial class fMain : Form
     {
         get
         {
-            return ai;
+            return _lblVersion;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            ai = value;
+            _lblVersion = value;
         }
     }
 
@@ -460,12 +460,12 @@ public partial class fMain : Form
     {
         get
         {
-            return aj;
+            return _lblFilter;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            aj = value;
+            _lblFilter = value;
         }
     }
 
@@ -499,12 +499,12 @@ public partial class fMain : Form
     {
         get
         {
-            return ak;
+            return _FBD;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            ak = value;
+            _FBD = value;
         }
     }
     #endregion
