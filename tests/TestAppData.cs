@@ -25,6 +25,12 @@ namespace LorsaRix.Tests
         /// </summary>
         public static string[] AnswerDialogs(Action action, params string[] buttonTexts)
         {
+            return AnswerDialogs(action, null, buttonTexts);
+        }
+
+        /// <summary>As AnswerDialogs, with fill run on each form before its button is clicked.</summary>
+        public static string[] AnswerDialogs(Action action, Action<Form> fill, params string[] buttonTexts)
+        {
             var lstTitles = new System.Collections.Generic.List<string>();
             var objAnswered = new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>());
             int intNext = 0;
@@ -37,6 +43,7 @@ namespace LorsaRix.Tests
                 {
                     objAnswered.Add(objDialog);
                     lstTitles.Add(objDialog.Text);
+                    fill?.Invoke(objDialog);
                     intNext++;
                     objButton.PerformClick();
                 }

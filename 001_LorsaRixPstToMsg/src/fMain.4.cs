@@ -277,6 +277,8 @@ namespace LorsaRix.PstToMsg {
                 objSelectedEmail = null;
 
                 //====================
+                // A close before ReadUISettings (the trial is over) has no layout to save.
+                if (lvEmails.Columns.Count == 0) { return; }
                 mMain.objUISettings.Col_Subject = lvEmails.Columns[("Col_Subject")].Width;
                 mMain.objUISettings.Col_From = lvEmails.Columns[("Col_From")].Width;
                 mMain.objUISettings.Col_To = lvEmails.Columns[("Col_To")].Width;

@@ -36,13 +36,18 @@ namespace LorsaRix.PstToMsg
         public static void Main()
         {
             Application.EnableVisualStyles();
+            Application.Run(NewMainForm());
+        }
+
+        internal static fMain NewMainForm()
+        {
             fMain frmMain = new fMain();
             // Mono draws a radio button's image from its ImageIndex only, and fails on an ImageKey.
             foreach (RadioButton objButton in new[] { frmMain.cbHorizontal, frmMain.cbVertical })
             {
                 objButton.ImageIndex = objButton.ImageList.Images.IndexOfKey(objButton.ImageKey);
             }
-            Application.Run(frmMain);
+            return frmMain;
         }
 
         /// <summary>Field i of a folder node's tag "store path|name|folder path|store ID|"; "" when missing.</summary>
