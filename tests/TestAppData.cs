@@ -20,6 +20,20 @@ namespace LorsaRix.Tests
         }
 
         /// <summary>
+        /// Puts an xdg-open first on PATH that appends what it is asked to open to the returned
+        /// log file; the caller puts strOldPath back.
+        /// </summary>
+        public static string UseFakeXdgOpen(string strFolder, out string strOldPath)
+        {
+            string strLog = Path.Combine(strFolder, "opened.txt");
+            File.WriteAllText(Path.Combine(strFolder, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + strLog + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(strFolder, "xdg-open")).WaitForExit();
+            strOldPath = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", strFolder + ":" + strOldPath);
+            return strLog;
+        }
+
+        /// <summary>
         /// While action runs, each form that opens is answered in turn by clicking the next of
         /// buttonTexts; returns the titles of the forms answered.
         /// </summary>

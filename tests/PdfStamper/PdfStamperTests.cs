@@ -143,6 +143,12 @@ namespace LorsaRix.Tests.PdfStamper
                 objForm.cmdConvert.PerformClick();
                 Assert.StartsWith("Please choose a destination folder", objForm.lblWarning.Text);
 
+                objForm.optOriginalFile.Checked = true;
+                objForm.FBD.SelectedPath = strFolder;
+                TestAppData.AnswerDialogs(() => objForm.cmdBrowse.PerformClick(), "OK");
+                Assert.True(objForm.optCustomFolder.Checked);
+                Assert.Equal(strFolder, objForm.tbDestinationFolder.Text);
+
                 objForm.tbDestinationFolder.Text = Path.Combine(strFolder, "missing");
                 objForm.cmdConvert.PerformClick();
                 Assert.StartsWith("The folder you had entered is not valid", objForm.lblWarning.Text);
@@ -235,12 +241,8 @@ namespace LorsaRix.Tests.PdfStamper
         public void HelpOpensTheManualOnlyWhenItSitsBesideTheProgram()
         {
             string strFolder = TestAppData.UseNewFolder();
-            string strLog = Path.Combine(strFolder, "opened.txt");
-            File.WriteAllText(Path.Combine(strFolder, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + strLog + "'\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(strFolder, "xdg-open")).WaitForExit();
-            string strPath = Environment.GetEnvironmentVariable("PATH");
+            string strLog = TestAppData.UseFakeXdgOpen(strFolder, out string strPath);
             string strManual = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PdfStamperManual.pdf");
-            Environment.SetEnvironmentVariable("PATH", strFolder + ":" + strPath);
             try
             {
                 File.Delete(strManual);

@@ -180,11 +180,7 @@ namespace LorsaRix.Tests.PstToMsg
         public void HelpMenuOpensTheSitesAndShowsTheLicenceDialogs()
         {
             string strFolder = TestAppData.UseNewFolder();
-            string strLog = Path.Combine(strFolder, "opened.txt");
-            File.WriteAllText(Path.Combine(strFolder, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + strLog + "'\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(strFolder, "xdg-open")).WaitForExit();
-            string strPath = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", strFolder + ":" + strPath);
+            string strLog = TestAppData.UseFakeXdgOpen(strFolder, out string strPath);
             try
             {
                 using (fMain frmMain = OpenMain())
