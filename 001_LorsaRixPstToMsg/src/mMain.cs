@@ -75,24 +75,10 @@ namespace LorsaRix.PstToMsg
         /// <summary>Opens PstToMsgManual.pdf when it sits beside the program.</summary>
         public static void OpenHelpPDFFile()
         {
-            try
+            string strPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PstToMsgManual.pdf");
+            if (File.Exists(strPath))
             {
-                string strPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PstToMsgManual.pdf");
-                if (File.Exists(strPath))
-                {
-                    if (Path.DirectorySeparatorChar == '/')
-                    {
-                        System.Diagnostics.Process.Start("xdg-open", "\"" + strPath + "\"");
-                    }
-                    else
-                    {
-                        System.Diagnostics.Process.Start(strPath);
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                mErrorHandling.subGlobalErrorHandler(ex.Message, Information.Err().Number, Information.Erl(), "mMain.OpenHelpPDFFile");
+                mUrl.OpenUrl(strPath);
             }
         }
     }

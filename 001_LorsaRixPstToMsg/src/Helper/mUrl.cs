@@ -19,14 +19,15 @@ namespace LorsaRix.PstToMsgHelper
             OpenUrl(CONST_KNOWLEDGE_BASE_URL);
         }
 
-        private static void OpenUrl(string strUrl)
+        /// <summary>Opens an address or a file with the program the system has for it.</summary>
+        public static void OpenUrl(string strUrl)
         {
             try
             {
                 // Where Mono runs on Linux, xdg-open hands the address to the browser.
                 if (System.IO.Path.DirectorySeparatorChar == '/')
                 {
-                    Process.Start("xdg-open", strUrl);
+                    Process.Start("xdg-open", "\"" + strUrl + "\"");
                 }
                 else
                 {
