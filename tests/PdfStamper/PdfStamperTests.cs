@@ -201,6 +201,24 @@ namespace LorsaRix.Tests.PdfStamper
         }
 
         [Fact]
+        public void MissingPictureLeavesTheOriginalsAsTheyWere()
+        {
+            string strFolder = StartLikeMain();
+            string strPicture = Path.Combine(strFolder, "logo.png");
+            SaveProfile("Logo", new mSecurityWatermark.sPDFWatermark { WatermarkType = mSecurityWatermark.enWatermarkType.eWatermarkImage, WatermarkImagePath = strPicture, watermarkFontOpacity = 30 });
+            mGlobal.objGlobalSettings.DefaultTemplateWatermark1 = "Logo";
+            string strFile = MakePdf(strFolder, "a.pdf", 2);
+            byte[] arrBefore = File.ReadAllBytes(strFile);
+            Assert.Equal(new[] { "Error" }, TestAppData.AnswerDialogs(() => RunBatch(strFile), "OK"));
+            Assert.Equal(arrBefore, File.ReadAllBytes(strFile));
+            Assert.Equal(new[] { "a.pdf" }, Directory.GetFiles(strFolder).Select(Path.GetFileName));
+
+            MakePng(strFolder);
+            RunBatch(strFile);
+            Assert.All(PageContents(strFile), p => Assert.Contains(" Do", p));
+        }
+
+        [Fact]
         public void BackupChoiceKeepsTheOriginalAndGrayscaleTurnsTheOutputGrey()
         {
             string strFolder = StartLikeMain();
@@ -299,6 +317,11 @@ namespace LorsaRix.Tests.PdfStamper
             byte[] arrBefore = File.ReadAllBytes(strFile);
             RunBatch(strFile);
             Assert.Null(mGlobal.PDFWatermark.watermarkText);
+            Assert.Equal(arrBefore, File.ReadAllBytes(strFile));
+
+            File.WriteAllText(Path.Combine(cSettings.GetAppDataFolder(), "Trial.dat"), DateTime.Today.AddDays(30).ToString("yyyy-MM-dd"));
+            Assert.Equal(0, mLicense.GetTrialDaysLeft());
+            RunBatch(strFile);
             Assert.Equal(arrBefore, File.ReadAllBytes(strFile));
         }
 

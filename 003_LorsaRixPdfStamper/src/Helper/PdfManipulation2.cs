@@ -71,6 +71,12 @@ namespace LorsaRix.PdfStamperHelper
                     objStamper.Close();
                 }
             }
+            catch
+            {
+                // A stamp that fails leaves no partial output to be taken for the result.
+                File.Delete(strOutputPdf);
+                throw;
+            }
             finally
             {
                 objReader.Close();

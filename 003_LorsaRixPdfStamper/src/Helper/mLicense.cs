@@ -40,11 +40,15 @@ namespace LorsaRix.PdfStamperHelper
             blnRegistered = false;
         }
 
-        /// <summary>Days left of the trial; 0 when it is over or was never started.</summary>
+        /// <summary>Days left of the trial; 0 when it is over, was never started or starts after today.</summary>
         public static int GetTrialDaysLeft()
         {
             DateTime dteStart;
             if (!File.Exists(GetTrialFile()) || !DateTime.TryParseExact(File.ReadAllText(GetTrialFile()).Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out dteStart))
+            {
+                return 0;
+            }
+            if (dteStart > DateTime.Today)
             {
                 return 0;
             }
