@@ -134,6 +134,7 @@ namespace LorsaRix.PstToMsg
 
                         lngCounter = checked(lngCounter + 1);
                         pbLoadingFolder.Value = lngCounter;
+                        System.Windows.Forms.Application.DoEvents();
                         strReportMessageClass = objRdoMail.MessageClass;
                         lngRows = GetAttachmentsCount(objRdoMail);
                         if (lngRows == 0)
@@ -167,16 +168,16 @@ namespace LorsaRix.PstToMsg
                     pbLoadingFolder.Visible = false;
                     lblLoadingFolder.Visible = false;
                     cbCancelLoading.Visible = false;
-                    if (m_SortingColumn is object)
-                    {
-                        var argobjListView = lvEmails;
-                        mListViewFunctions.lvwBooks_ColumnClick(ref argobjListView, ref m_SortingColumn, m_SortingColumn.Index);
-                        lvEmails = argobjListView;
-                    }
-
                     object argobjRdoItems = objRdoItems;
                     mRedemption.ReleaseCOM(ref argobjRdoItems, true);
                     objRdoItems = null;
+                }
+
+                if (m_SortingColumn is object)
+                {
+                    var argobjListView = lvEmails;
+                    mListViewFunctions.lvwBooks_ColumnClick(ref argobjListView, ref m_SortingColumn, m_SortingColumn.Index);
+                    lvEmails = argobjListView;
                 }
 
                 lblActiveFolder.Text = "Active Folder: " + strFolderName;

@@ -31,13 +31,17 @@ namespace LorsaRix.Licensing
 
         private string TrialFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LorsaRix", "Licensing", m_ProductCode + ".trial");
 
-        /// <summary>Days left of the trial, from the start date stored on the first check.</summary>
+        /// <summary>Days left of the trial, from the start date stored on the first check; 0 when that date is after today.</summary>
         public int TrialDaysLeft
         {
             get
             {
                 DateTime dteStart;
                 if (!File.Exists(TrialFile) || !DateTime.TryParseExact(File.ReadAllText(TrialFile).Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out dteStart))
+                {
+                    return 0;
+                }
+                if (dteStart > DateTime.Today)
                 {
                     return 0;
                 }

@@ -45,6 +45,10 @@ namespace LorsaRix.Tests.Common
             Assert.Equal(11, objLibrary.TrialDaysLeft);
             Assert.Equal("Trial version: 11 of 14 days left", objLibrary.AdditionalInfo);
 
+            StartTrialDaysAgo(-30);
+            Assert.False(objLibrary.CheckLicense());
+            Assert.Equal(0, objLibrary.TrialDaysLeft);
+
             StartTrialDaysAgo(14);
             Assert.False(objLibrary.CheckLicense());
             Assert.False(objLibrary.LicensedUser);

@@ -157,6 +157,10 @@ namespace LorsaRix.Tests.PstToMsg
                 Call(frmMain, "lvEmails_ColumnClick", frmMain.lvEmails, new ColumnClickEventArgs(3));
                 Assert.Equal("< Received", frmMain.lvEmails.Columns[3].Text);
                 Assert.Equal("Quarterly report", frmMain.lvEmails.Items[0].Text);
+                frmMain.tvFolders.SelectedNode = Node(frmMain, "Calendar");
+                frmMain.tvFolders.SelectedNode = Node(frmMain, "Inbox");
+                Assert.Equal("< Received", frmMain.lvEmails.Columns[3].Text);
+                Assert.Equal("Quarterly report", frmMain.lvEmails.Items[0].Text);
 
                 frmMain.lblFolderName.Checked = false;
                 Assert.All(frmMain.lvEmails.Items.Cast<ListViewItem>(), i => Assert.False(i.Checked));
