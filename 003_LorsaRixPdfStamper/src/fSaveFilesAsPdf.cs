@@ -53,9 +53,12 @@ namespace LorsaRix.PdfStamper
             {
                 ProjectData.ClearProjectError();
                 string text = "";
-                // InputBox returns an empty string when the user cancels. The editor still opens
-                // with that name.
+                // InputBox returns an empty string when the user cancels; then no editor opens.
                 text = Interaction.InputBox("Enter a name for the Profile", "New Profile", "Profile1", -1, -1);
+                if (Operators.CompareString(text, "", false) == 0)
+                {
+                    return;
+                }
                 watermark = new frmWatermark {
                     TemplateNameToEdit = text
                 };

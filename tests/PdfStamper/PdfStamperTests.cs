@@ -80,6 +80,7 @@ namespace LorsaRix.Tests.PdfStamper
             StartLikeMain();
             using (fSaveFilesAsPdf objForm = OpenOptions())
             {
+                Assert.Equal(1, TestAppData.AnswerDialogs(() => objForm.cbNewWatermark.PerformClick(), "Cancel", "Cancel").Length);
                 Assert.Equal(2, TestAppData.AnswerDialogs(() => objForm.cbNewWatermark.PerformClick(), "OK", "Save").Length);
                 Assert.Equal(new object[] { "Profile1" }, objForm.lbTemplatesWatermark.Items.Cast<object>());
                 mSecurityWatermark.sPDFWatermark objSaved = mTemplatesWatermark.LoadTemplateWatermark(Path.Combine(mSecurityWatermark.GetTemplatesFolder(), "Profile1.wprofile"));
