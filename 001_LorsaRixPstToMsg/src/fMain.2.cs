@@ -221,7 +221,9 @@ namespace LorsaRix.PstToMsg
                         {
                             ScanFolders(ref addNode, (RDOFolder)oufRdoFolder, strPSTFilePath);
                         }
-                        // Here the restricted collection is dropped without a ReleaseCOM call.
+                        // The restricted collection is released on every pass, as in LoadPST.
+                        object objRdoItems = oRDOItems2;
+                        mRedemption.ReleaseCOM(ref objRdoItems, true);
                         oRDOItems2 = null;
                     }
 

@@ -182,6 +182,13 @@ namespace LorsaRix.PstToMsg
 
                 }
 
+                // A deselected item is not loaded again; the preview stays empty until an item
+                // is selected.
+                if (!e.IsSelected)
+                {
+                    resetEmailPreview();
+                    return;
+                }
 
 
                 // make sure the session variable is initialized properly for this folder - if not, then use this one instead

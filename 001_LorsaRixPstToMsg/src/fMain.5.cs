@@ -81,6 +81,7 @@ namespace LorsaRix.PstToMsg
                         mMain.frmOutlookAlert = new fProgress();
                         mMain.frmOutlookAlert.SQL = strSql;
                         mMain.frmOutlookAlert.ShowDialog(this);
+                        mMain.frmOutlookAlert.Dispose();
                     }
                 }
             }
@@ -160,6 +161,7 @@ namespace LorsaRix.PstToMsg
 
                         mMain.frmOutlookAlert = new fProgress();
                         mMain.frmOutlookAlert.ShowDialog(this);
+                        mMain.frmOutlookAlert.Dispose();
                     }
                 }
             }
@@ -298,6 +300,7 @@ namespace LorsaRix.PstToMsg
                 objLicense.AdditionalInfo
             );
             frmAboutBox.ShowDialog(this);
+            frmAboutBox.Dispose();
         }
 
         private void ProductWebsiteToolStripMenuItem_Click(object sender, EventArgs e)

@@ -82,6 +82,8 @@ namespace LorsaRix.Tests.PstToMsg
                 Assert.StartsWith("From: Ann Lee <ann@example.com> on ", frmMain.tbFrom.Text);
                 Assert.Equal("To: Bob Stone <bob@example.com>", frmMain.tbTo.Text);
                 Assert.Equal("report.txt (13 bytes), logo.png (8 bytes)", frmMain.tbAttachments.Text);
+                objItem.Selected = false;
+                Assert.Equal("", frmMain.tbSubject.Text);
                 frmMain.Close();
             }
         }
@@ -110,6 +112,7 @@ namespace LorsaRix.Tests.PstToMsg
                 mMain.objUISettings.FolderDestinationFolder = strChecked;
                 TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsPdfEmails.PerformClick(), "OK");
                 Assert.Equal(new[] { "Lunch_ it's on_.msg" }, Directory.GetFiles(strChecked).Select(Path.GetFileName));
+                Assert.True(mMain.frmOutlookAlert.IsDisposed);
 
                 string strFolders = Directory.CreateDirectory(Path.Combine(strFolder, "folders")).FullName;
                 mMain.objUISettings.FolderDestinationFolder = strFolders;
@@ -118,6 +121,7 @@ namespace LorsaRix.Tests.PstToMsg
                 string strProjects = Path.Combine(strFolders, "archive", "Personal Folders", "Inbox", "Projects");
                 Assert.Equal(new[] { "Kickoff.msg" }, Directory.GetFiles(strProjects).Select(Path.GetFileName));
                 Assert.False(File.Exists(Path.Combine(strFolders, "archive", "Personal Folders", "Inbox", "Quarterly report.msg")));
+                Assert.True(mMain.frmOutlookAlert.IsDisposed);
 
                 frmMain.lblFoldersList.Checked = false;
                 Assert.Equal("PST to MSG Converter", TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsPdfFolders.PerformClick(), "OK", "OK").Last());
@@ -200,6 +204,7 @@ namespace LorsaRix.Tests.PstToMsg
                     TestAppData.AnswerDialogs(() => Call(frmMain, "AboutToolStripMenuItem_Click", null, EventArgs.Empty), f => frmAbout = (LorsaRix.Common.Gui.frmAbout)f, "OK");
                     Assert.Contains("support@pstconverter.example", frmAbout.lblInfo.Text);
                     Assert.Contains("Trial version: 14 of 14 days left", frmAbout.lblInfo.Text);
+                    Assert.True(frmAbout.IsDisposed);
                     frmMain.Close();
                 }
             }
