@@ -39,7 +39,7 @@ namespace LorsaRix.PstToMsg
                     FBD.Description = "Choose a destination folder from your disk where the MSG files would be saved.";
                     if (FBD.ShowDialog() == DialogResult.OK)
                     {
-                        mGlobal.strPdfDestinationFolder = FBD.SelectedPath;
+                        mGlobal.strMsgDestinationFolder = FBD.SelectedPath;
                         mMain.objUISettings.FolderDestinationFolder = FBD.SelectedPath;
                         mMain.objUISettings.SaveUICommon();
                         mGlobal.WorkMode = mGlobal.eBatchMode.ExportMultipleStores;
@@ -146,7 +146,7 @@ namespace LorsaRix.PstToMsg
                     FBD.Description = "Choose a destination folder from your disk where the MSG files would be saved.";
                     if (FBD.ShowDialog() == DialogResult.OK)
                     {
-                        mGlobal.strPdfDestinationFolder = FBD.SelectedPath;
+                        mGlobal.strMsgDestinationFolder = FBD.SelectedPath;
                         mMain.objUISettings.FolderDestinationFolder = FBD.SelectedPath;
                         mMain.objUISettings.SaveUICommon();
                         mGlobal.WorkMode = mGlobal.eBatchMode.ExportSingleStore;

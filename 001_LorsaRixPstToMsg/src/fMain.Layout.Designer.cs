@@ -39,7 +39,7 @@ namespace LorsaRix.PstToMsg
             this.tlpPST = new System.Windows.Forms.TableLayoutPanel();
             this.tlpPSTTop = new System.Windows.Forms.TableLayoutPanel();
             this.lblFoldersList = new System.Windows.Forms.CheckBox();
-            this.cmdSaveAsPdfFolders = new System.Windows.Forms.Button();
+            this.cmdSaveAsMsgFolders = new System.Windows.Forms.Button();
             this.cbFilterPst = new System.Windows.Forms.Button();
             this.cbRemoveFilter = new System.Windows.Forms.Button();
             this.tblRight = new System.Windows.Forms.SplitContainer();
@@ -49,12 +49,12 @@ namespace LorsaRix.PstToMsg
             this.il = new System.Windows.Forms.ImageList(components);
             this.lblFolderName = new System.Windows.Forms.CheckBox();
             this.cbVertical = new System.Windows.Forms.RadioButton();
-            this.cmdSaveAsPdfEmails = new System.Windows.Forms.Button();
+            this.cmdSaveAsMsgEmails = new System.Windows.Forms.Button();
             this.tlpMessageDetail = new System.Windows.Forms.TableLayoutPanel();
             this.tlpSubject = new System.Windows.Forms.TableLayoutPanel();
             this.tbSubject = new System.Windows.Forms.TextBox();
             this.tbTo = new System.Windows.Forms.TextBox();
-            this.cmdSaveAsPdfEmail = new System.Windows.Forms.Button();
+            this.cmdSaveAsMsgEmail = new System.Windows.Forms.Button();
             this.cmdPrint = new System.Windows.Forms.Button();
             this.tbAttachments = new System.Windows.Forms.TextBox();
             this.tbFrom = new System.Windows.Forms.TextBox();
@@ -371,7 +371,7 @@ namespace LorsaRix.PstToMsg
             this.tlpPSTTop.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 5f));
             this.tlpPSTTop.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 150f));
             this.tlpPSTTop.Controls.Add(this.lblFoldersList, 0, 0);
-            this.tlpPSTTop.Controls.Add(this.cmdSaveAsPdfFolders, 5, 0);
+            this.tlpPSTTop.Controls.Add(this.cmdSaveAsMsgFolders, 5, 0);
             this.tlpPSTTop.Controls.Add(this.cbFilterPst, 1, 0);
             this.tlpPSTTop.Controls.Add(this.cbRemoveFilter, 3, 0);
             this.tlpPSTTop.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -397,20 +397,20 @@ namespace LorsaRix.PstToMsg
             this.lblFoldersList.Text = "Folders List";
             this.lblFoldersList.UseVisualStyleBackColor = true;
             // 
-            // cmdSaveAsPdfFolders
+            // cmdSaveAsMsgFolders
             // 
-            this.cmdSaveAsPdfFolders.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.cmdSaveAsPdfFolders.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.cmdSaveAsPdfFolders.ImageKey = "msg_save";
-            this.cmdSaveAsPdfFolders.ImageList = this.il16;
-            this.cmdSaveAsPdfFolders.Location = new System.Drawing.Point(87, 0);
-            this.cmdSaveAsPdfFolders.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
-            this.cmdSaveAsPdfFolders.Name = "cmdSaveAsPdfFolders";
-            this.cmdSaveAsPdfFolders.Size = new System.Drawing.Size(144, 28);
-            this.cmdSaveAsPdfFolders.TabIndex = 3;
-            this.cmdSaveAsPdfFolders.Text = "Save as MSG";
-            this.cmdSaveAsPdfFolders.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.cmdSaveAsPdfFolders.UseVisualStyleBackColor = true;
+            this.cmdSaveAsMsgFolders.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.cmdSaveAsMsgFolders.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.cmdSaveAsMsgFolders.ImageKey = "msg_save";
+            this.cmdSaveAsMsgFolders.ImageList = this.il16;
+            this.cmdSaveAsMsgFolders.Location = new System.Drawing.Point(87, 0);
+            this.cmdSaveAsMsgFolders.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
+            this.cmdSaveAsMsgFolders.Name = "cmdSaveAsMsgFolders";
+            this.cmdSaveAsMsgFolders.Size = new System.Drawing.Size(144, 28);
+            this.cmdSaveAsMsgFolders.TabIndex = 3;
+            this.cmdSaveAsMsgFolders.Text = "Save as MSG";
+            this.cmdSaveAsMsgFolders.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.cmdSaveAsMsgFolders.UseVisualStyleBackColor = true;
             // 
             // cbFilterPst
             // 
@@ -477,7 +477,7 @@ namespace LorsaRix.PstToMsg
             this.tlpFolderTop.Controls.Add(this.cbHorizontal, 2, 0);
             this.tlpFolderTop.Controls.Add(this.lblFolderName, 0, 0);
             this.tlpFolderTop.Controls.Add(this.cbVertical, 1, 0);
-            this.tlpFolderTop.Controls.Add(this.cmdSaveAsPdfEmails, 3, 0);
+            this.tlpFolderTop.Controls.Add(this.cmdSaveAsMsgEmails, 3, 0);
             this.tlpFolderTop.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tlpFolderTop.Location = new System.Drawing.Point(0, 1);
             this.tlpFolderTop.Margin = new System.Windows.Forms.Padding(0, 1, 0, 0);
@@ -541,20 +541,20 @@ namespace LorsaRix.PstToMsg
             this.cbVertical.TabStop = true;
             this.cbVertical.UseVisualStyleBackColor = true;
             // 
-            // cmdSaveAsPdfEmails
+            // cmdSaveAsMsgEmails
             // 
-            this.cmdSaveAsPdfEmails.Dock = System.Windows.Forms.DockStyle.Top;
-            this.cmdSaveAsPdfEmails.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.cmdSaveAsPdfEmails.ImageKey = "msg_save";
-            this.cmdSaveAsPdfEmails.ImageList = this.il16;
-            this.cmdSaveAsPdfEmails.Location = new System.Drawing.Point(503, 0);
-            this.cmdSaveAsPdfEmails.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
-            this.cmdSaveAsPdfEmails.Name = "cmdSaveAsPdfEmails";
-            this.cmdSaveAsPdfEmails.Size = new System.Drawing.Size(144, 27);
-            this.cmdSaveAsPdfEmails.TabIndex = 3;
-            this.cmdSaveAsPdfEmails.Text = "Save as MSG";
-            this.cmdSaveAsPdfEmails.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.cmdSaveAsPdfEmails.UseVisualStyleBackColor = true;
+            this.cmdSaveAsMsgEmails.Dock = System.Windows.Forms.DockStyle.Top;
+            this.cmdSaveAsMsgEmails.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.cmdSaveAsMsgEmails.ImageKey = "msg_save";
+            this.cmdSaveAsMsgEmails.ImageList = this.il16;
+            this.cmdSaveAsMsgEmails.Location = new System.Drawing.Point(503, 0);
+            this.cmdSaveAsMsgEmails.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
+            this.cmdSaveAsMsgEmails.Name = "cmdSaveAsMsgEmails";
+            this.cmdSaveAsMsgEmails.Size = new System.Drawing.Size(144, 27);
+            this.cmdSaveAsMsgEmails.TabIndex = 3;
+            this.cmdSaveAsMsgEmails.Text = "Save as MSG";
+            this.cmdSaveAsMsgEmails.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.cmdSaveAsMsgEmails.UseVisualStyleBackColor = true;
             // 
             // tlpMessageDetail
             // 
@@ -584,7 +584,7 @@ namespace LorsaRix.PstToMsg
             this.tlpSubject.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 32f));
             this.tlpSubject.Controls.Add(this.tbSubject, 0, 0);
             this.tlpSubject.Controls.Add(this.tbTo, 0, 1);
-            this.tlpSubject.Controls.Add(this.cmdSaveAsPdfEmail, 1, 0);
+            this.tlpSubject.Controls.Add(this.cmdSaveAsMsgEmail, 1, 0);
             this.tlpSubject.Controls.Add(this.cmdPrint, 2, 0);
             this.tlpSubject.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tlpSubject.Location = new System.Drawing.Point(0, 22);
@@ -621,21 +621,21 @@ namespace LorsaRix.PstToMsg
             this.tbTo.TabIndex = 3;
             this.tbTo.Text = "To:";
             // 
-            // cmdSaveAsPdfEmail
+            // cmdSaveAsMsgEmail
             // 
-            this.cmdSaveAsPdfEmail.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.cmdSaveAsPdfEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
-            this.cmdSaveAsPdfEmail.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.cmdSaveAsPdfEmail.ImageKey = "msg_save";
-            this.cmdSaveAsPdfEmail.ImageList = this.il16;
-            this.cmdSaveAsPdfEmail.Location = new System.Drawing.Point(471, 0);
-            this.cmdSaveAsPdfEmail.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
-            this.cmdSaveAsPdfEmail.Name = "cmdSaveAsPdfEmail";
-            this.cmdSaveAsPdfEmail.Size = new System.Drawing.Size(144, 28);
-            this.cmdSaveAsPdfEmail.TabIndex = 1;
-            this.cmdSaveAsPdfEmail.Text = "Save as MSG";
-            this.cmdSaveAsPdfEmail.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.cmdSaveAsPdfEmail.UseVisualStyleBackColor = true;
+            this.cmdSaveAsMsgEmail.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.cmdSaveAsMsgEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.cmdSaveAsMsgEmail.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.cmdSaveAsMsgEmail.ImageKey = "msg_save";
+            this.cmdSaveAsMsgEmail.ImageList = this.il16;
+            this.cmdSaveAsMsgEmail.Location = new System.Drawing.Point(471, 0);
+            this.cmdSaveAsMsgEmail.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
+            this.cmdSaveAsMsgEmail.Name = "cmdSaveAsMsgEmail";
+            this.cmdSaveAsMsgEmail.Size = new System.Drawing.Size(144, 28);
+            this.cmdSaveAsMsgEmail.TabIndex = 1;
+            this.cmdSaveAsMsgEmail.Text = "Save as MSG";
+            this.cmdSaveAsMsgEmail.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.cmdSaveAsMsgEmail.UseVisualStyleBackColor = true;
             // 
             // cmdPrint
             // 

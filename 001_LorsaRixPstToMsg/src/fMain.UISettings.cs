@@ -340,15 +340,15 @@ namespace LorsaRix.PstToMsg {
             }
         }
 
-        private void cmdSaveAsPdfFolders_Click(Object sender, EventArgs e) {
+        private void cmdSaveAsMsgFolders_Click(Object sender, EventArgs e) {
             this.subSavePstToMsgs();
         }
 
-        private void cmdSaveAsPdfEmails_Click(Object sender, EventArgs e) {
+        private void cmdSaveAsMsgEmails_Click(Object sender, EventArgs e) {
             this.subSaveEmailsToMsgs();
         }
 
-        private void cmdSaveAsPdfEmail_Click(Object sender, EventArgs e) {
+        private void cmdSaveAsMsgEmail_Click(Object sender, EventArgs e) {
             this.SaveEmailToMsg(this.objSelectedEmail);
         }
 
@@ -424,20 +424,20 @@ namespace LorsaRix.PstToMsg {
 
                     // Subject is read late-bound, so the item only needs a Subject property and a
                     // SaveAs method. An empty answer from the dialog means nothing is saved.
-                    LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile = Strings.Trim(AskForFilePathToSave(Conversions.ToString(NewLateBinding.LateGet(ouiItem, null, "Subject", new object[] { }, null, null, null))));
-                    if (LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile != "")
+                    LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile = Strings.Trim(AskForFilePathToSave(Conversions.ToString(NewLateBinding.LateGet(ouiItem, null, "Subject", new object[] { }, null, null, null))));
+                    if (LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile != "")
                     {
                         // Order matters here. The extension is stripped first, so truncating to
                         // 250 characters can never cut into a new extension. The trailing slash is
                         // cleared last, so ".msg" is appended to a file name rather than a folder.
-                        LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile = LorsaRix.PstToMsgHelper.mFileHandling.GetFilePathWithoutExtension(LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile);
-                        LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile = LorsaRix.PstToMsgHelper.mFileHandling.GetFileName250characters(LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile);
-                        LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile = LorsaRix.PstToMsgHelper.mFileHandling.fncClearEndSlash(LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile) + ".msg";
+                        LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile = LorsaRix.PstToMsgHelper.mFileHandling.GetFilePathWithoutExtension(LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile);
+                        LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile = LorsaRix.PstToMsgHelper.mFileHandling.GetFileName250characters(LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile);
+                        LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile = LorsaRix.PstToMsgHelper.mFileHandling.fncClearEndSlash(LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile) + ".msg";
 
                         // The numeric format code is passed through to SaveAs unchanged and pairs
                         // with the ".msg" extension added above.
                         object[] argsSaveAs = new object[] {
-                            LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile,
+                            LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile,
                             1035
                         };
                         bool[] argsbSaveAs = new bool[] {
@@ -449,7 +449,7 @@ namespace LorsaRix.PstToMsg {
                         // late-bound SaveAs left in it. The second argument is never copied back.
                         NewLateBinding.LateCall(ouiItem, null, "SaveAs", argsSaveAs, null, null, argsbSaveAs, true);
                         if (argsbSaveAs[0])
-                            LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailPdfFile = (string) Conversions.ChangeType(RuntimeHelpers.GetObjectValue(argsSaveAs[0]), typeof(string));
+                            LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile = (string) Conversions.ChangeType(RuntimeHelpers.GetObjectValue(argsSaveAs[0]), typeof(string));
 
                     }
                 }

@@ -24,9 +24,9 @@ namespace LorsaRix.PstToMsg
         private System.Windows.Forms.TreeView _tvFolders;
         private System.Windows.Forms.ListView _lvEmails;
         private System.Windows.Forms.ToolStripButton _cmdOpen;
-        private System.Windows.Forms.Button _cmdSaveAsPdfEmail;
-        private System.Windows.Forms.Button _cmdSaveAsPdfEmails;
-        private System.Windows.Forms.Button _cmdSaveAsPdfFolders;
+        private System.Windows.Forms.Button _cmdSaveAsMsgEmail;
+        private System.Windows.Forms.Button _cmdSaveAsMsgEmails;
+        private System.Windows.Forms.Button _cmdSaveAsMsgFolders;
         private System.Windows.Forms.CheckBox _lblFoldersList;
         private System.Windows.Forms.CheckBox _lblFolderName;
         private System.Windows.Forms.ToolStripMenuItem _HelpManualToolStripMenuItem;
@@ -183,11 +183,11 @@ namespace LorsaRix.PstToMsg
             }
         }
 
-        internal System.Windows.Forms.Button cmdSaveAsPdfEmail
+        internal System.Windows.Forms.Button cmdSaveAsMsgEmail
         {
             get
             {
-                return _cmdSaveAsPdfEmail;
+                return _cmdSaveAsMsgEmail;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
@@ -195,59 +195,59 @@ namespace LorsaRix.PstToMsg
                 // Each save button gets only its own click handler. Assigning one Button to two of
                 // these properties would attach both handlers to it, and one click would then
                 // start both saves.
-                System.EventHandler value1 = cmdSaveAsPdfEmail_Click;
-                if (_cmdSaveAsPdfEmail != null)
+                System.EventHandler value1 = cmdSaveAsMsgEmail_Click;
+                if (_cmdSaveAsMsgEmail != null)
                 {
-                    _cmdSaveAsPdfEmail.Click -= value1;
+                    _cmdSaveAsMsgEmail.Click -= value1;
                 }
-                _cmdSaveAsPdfEmail = value;
-                if (_cmdSaveAsPdfEmail != null)
+                _cmdSaveAsMsgEmail = value;
+                if (_cmdSaveAsMsgEmail != null)
                 {
-                    _cmdSaveAsPdfEmail.Click += value1;
-                }
-            }
-        }
-
-        internal System.Windows.Forms.Button cmdSaveAsPdfEmails
-        {
-            get
-            {
-                return _cmdSaveAsPdfEmails;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            set
-            {
-                System.EventHandler value1 = cmdSaveAsPdfEmails_Click;
-                if (_cmdSaveAsPdfEmails != null)
-                {
-                    _cmdSaveAsPdfEmails.Click -= value1;
-                }
-                _cmdSaveAsPdfEmails = value;
-                if (_cmdSaveAsPdfEmails != null)
-                {
-                    _cmdSaveAsPdfEmails.Click += value1;
+                    _cmdSaveAsMsgEmail.Click += value1;
                 }
             }
         }
 
-        internal System.Windows.Forms.Button cmdSaveAsPdfFolders
+        internal System.Windows.Forms.Button cmdSaveAsMsgEmails
         {
             get
             {
-                return _cmdSaveAsPdfFolders;
+                return _cmdSaveAsMsgEmails;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                System.EventHandler value1 = cmdSaveAsPdfFolders_Click;
-                if (_cmdSaveAsPdfFolders != null)
+                System.EventHandler value1 = cmdSaveAsMsgEmails_Click;
+                if (_cmdSaveAsMsgEmails != null)
                 {
-                    _cmdSaveAsPdfFolders.Click -= value1;
+                    _cmdSaveAsMsgEmails.Click -= value1;
                 }
-                _cmdSaveAsPdfFolders = value;
-                if (_cmdSaveAsPdfFolders != null)
+                _cmdSaveAsMsgEmails = value;
+                if (_cmdSaveAsMsgEmails != null)
                 {
-                    _cmdSaveAsPdfFolders.Click += value1;
+                    _cmdSaveAsMsgEmails.Click += value1;
+                }
+            }
+        }
+
+        internal System.Windows.Forms.Button cmdSaveAsMsgFolders
+        {
+            get
+            {
+                return _cmdSaveAsMsgFolders;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                System.EventHandler value1 = cmdSaveAsMsgFolders_Click;
+                if (_cmdSaveAsMsgFolders != null)
+                {
+                    _cmdSaveAsMsgFolders.Click -= value1;
+                }
+                _cmdSaveAsMsgFolders = value;
+                if (_cmdSaveAsMsgFolders != null)
+                {
+                    _cmdSaveAsMsgFolders.Click += value1;
                 }
             }
         }

@@ -54,7 +54,7 @@ namespace LorsaRix.PstToMsg
                 RDOSession objSession = (RDOSession)mRedemption.objRdoSessionCollection[mGlobal.strCurrentPstPath];
                 foreach (KeyValuePair<string, string> objItem in mMain.colItems)
                 {
-                    yield return new KeyValuePair<RDOMail, string>(objSession.GetMessageFromID(objItem.Key, objItem.Value, Missing.Value), mGlobal.strPdfDestinationFolder);
+                    yield return new KeyValuePair<RDOMail, string>(objSession.GetMessageFromID(objItem.Key, objItem.Value, Missing.Value), mGlobal.strMsgDestinationFolder);
                 }
                 yield break;
             }
@@ -68,7 +68,7 @@ namespace LorsaRix.PstToMsg
                     {
                         continue;
                     }
-                    string strOutputFolder = Path.Combine(new[] { mGlobal.strPdfDestinationFolder, GetSafeName(Path.GetFileNameWithoutExtension(mFileHandling.fncGetFileName(objStore.Key))) }
+                    string strOutputFolder = Path.Combine(new[] { mGlobal.strMsgDestinationFolder, GetSafeName(Path.GetFileNameWithoutExtension(mFileHandling.fncGetFileName(objStore.Key))) }
                         .Concat(strFolderPath.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries).Select(GetSafeName)).ToArray());
                     RDOItems objItems = string.IsNullOrEmpty(SQL) ? objFolder.Items : objFolder.Items.Restrict(SQL);
                     foreach (RDOMail objMail in objItems)

@@ -97,7 +97,7 @@ namespace LorsaRix.Tests.PstToMsg
                 frmMain.tvFolders.SelectedNode = Node(frmMain, "Inbox");
                 frmMain.lvEmails.Items[0].Selected = true;
                 mMain.objUISettings.EmailDestinationFolder = strOut;
-                TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsPdfEmail.PerformClick(), "Save");
+                TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsMsgEmail.PerformClick(), "Save");
                 using (var objMsg = ReadMsg(Path.Combine(strOut, "Quarterly report.msg")))
                 {
                     Assert.Equal("Quarterly report", objMsg.Subject);
@@ -110,21 +110,21 @@ namespace LorsaRix.Tests.PstToMsg
                 string strChecked = Directory.CreateDirectory(Path.Combine(strFolder, "checked")).FullName;
                 frmMain.lvEmails.Items[0].Checked = false;
                 mMain.objUISettings.FolderDestinationFolder = strChecked;
-                TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsPdfEmails.PerformClick(), "OK");
+                TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsMsgEmails.PerformClick(), "OK");
                 Assert.Equal(new[] { "Lunch_ it's on_.msg" }, Directory.GetFiles(strChecked).Select(Path.GetFileName));
                 Assert.True(mMain.frmOutlookAlert.IsDisposed);
 
                 string strFolders = Directory.CreateDirectory(Path.Combine(strFolder, "folders")).FullName;
                 mMain.objUISettings.FolderDestinationFolder = strFolders;
                 Node(frmMain, "Inbox").Checked = false;
-                TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsPdfFolders.PerformClick(), "OK");
+                TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsMsgFolders.PerformClick(), "OK");
                 string strProjects = Path.Combine(strFolders, "archive", "Personal Folders", "Inbox", "Projects");
                 Assert.Equal(new[] { "Kickoff.msg" }, Directory.GetFiles(strProjects).Select(Path.GetFileName));
                 Assert.False(File.Exists(Path.Combine(strFolders, "archive", "Personal Folders", "Inbox", "Quarterly report.msg")));
                 Assert.True(mMain.frmOutlookAlert.IsDisposed);
 
                 frmMain.lblFoldersList.Checked = false;
-                Assert.Equal("PST to MSG Converter", TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsPdfFolders.PerformClick(), "OK", "OK").Last());
+                Assert.Equal("PST to MSG Converter", TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsMsgFolders.PerformClick(), "OK", "OK").Last());
                 frmMain.Close();
             }
         }

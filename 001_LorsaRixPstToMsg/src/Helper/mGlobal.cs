@@ -12,8 +12,8 @@ namespace LorsaRix.PstToMsgHelper
         public const string CONST_NO_FILTER = "No filter";
 
         public static string strCurrentPstPath = "";
-        public static string strOutputEmailPdfFile = "";
-        public static string strPdfDestinationFolder = "";
+        public static string strOutputEmailMsgFile = "";
+        public static string strMsgDestinationFolder = "";
         public static eBatchMode WorkMode = eBatchMode.ExportSingleStore;
     }
 }
