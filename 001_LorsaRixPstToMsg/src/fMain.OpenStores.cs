@@ -73,56 +73,56 @@ namespace LorsaRix.PstToMsg
                 // the check at the top of this method skips a file that is already open but not
                 // one whose logon failed.
                 mRedemption.objRdoSessionCollection.Add(mRedemption.objRdoSession, strPSTFilePath);
-                RDOFolder oufRdoRootFolder = null;
-                oufRdoRootFolder = objRdoStore.IPMRootFolder;
+                RDOFolder objRdoRootFolder = null;
+                objRdoRootFolder = objRdoStore.IPMRootFolder;
                 TreeNode objTreeNode = null;
-                TreeNode objTreeNode2 = null;
-                int n = 0;
+                TreeNode objFolderNode = null;
+                int intItemCount = 0;
                 string strFolderText = "";
-                int n2 = 0;
-                RDOItems oRDOItems2 = null;
+                int intRestrictedCount = 0;
+                RDOItems objRestrictedItems = null;
                 objTreeNode = tvFolders.Nodes.Add(strPSTFilePath, (mFileHandling.fncGetFileName(strPSTFilePath) + " (" + mFileHandling.fncGetFolderPath(strPSTFilePath) + ")"), "pst");
                 objTreeNode.Tag = mFileHandling.fncGetFileName(strPSTFilePath);
                 // New nodes take the current state of the folders-list checkbox, so a load started
                 // while it is checked comes in fully selected.
                 objTreeNode.Checked = lblFoldersList.Checked;
-                string strSubjct = "";
+                string strFolderPath = "";
                 string strFolderIcon = "";
-                int n1 = 0;
-                int n3 = 0;
-                n3 = oufRdoRootFolder.Folders.Count;
+                int intFolderCounter = 0;
+                int intFolderCount = 0;
+                intFolderCount = objRdoRootFolder.Folders.Count;
                 // The progress bar counts top-level folders only, so nested folders scanned by
                 // ScanFolders do not advance it.
-                pbLoadingFolder.Maximum = n3;
+                pbLoadingFolder.Maximum = intFolderCount;
                 lblLoadingFolder.Visible = true;
                 cbCancelLoading.Visible = true;
                 pbLoadingFolder.Visible = true;
-                foreach (RDOFolder2 oufRdoFolder in oufRdoRootFolder.Folders)
+                foreach (RDOFolder2 objRdoFolder in objRdoRootFolder.Folders)
                 {
-                    n1 += 1;
-                    pbLoadingFolder.Value = n1;
-                    strFolderIcon = getIconForMapiItemType(oufRdoFolder.DefaultItemType);
-                    strSubjct = "";
+                    intFolderCounter += 1;
+                    pbLoadingFolder.Value = intFolderCounter;
+                    strFolderIcon = getIconForMapiItemType(objRdoFolder.DefaultItemType);
+                    strFolderPath = "";
                     // Reading FolderPath is tried up to three times and the errors are cleared
-                    // each time. If every attempt fails, strSubjct stays empty and the folder and
+                    // each time. If every attempt fails, strFolderPath stays empty and the folder and
                     // its subfolders are left out of the tree.
                     try
                     {
-                        strSubjct = oufRdoFolder.FolderPath;
+                        strFolderPath = objRdoFolder.FolderPath;
                     }
                     catch
                     {
                         Information.Err().Clear();
                         try
                         {
-                            strSubjct = oufRdoFolder.FolderPath;
+                            strFolderPath = objRdoFolder.FolderPath;
                         }
                         catch
                         {
                             Information.Err().Clear();
                             try
                             {
-                                strSubjct = oufRdoFolder.FolderPath;
+                                strFolderPath = objRdoFolder.FolderPath;
                             }
                             catch
                             {
@@ -130,52 +130,51 @@ namespace LorsaRix.PstToMsg
                             Information.Err().Clear();
                         }
                     }
-                    if (!string.IsNullOrEmpty(strSubjct))
+                    if (!string.IsNullOrEmpty(strFolderPath))
                     {
-                        n = oufRdoFolder.Items.Count;
+                        intItemCount = objRdoFolder.Items.Count;
                         // When the filter is set, the label shows matching items against all
                         // items, e.g. "Inbox (12/340)". Otherwise it shows only the total, e.g.
                         // "Inbox (340)".
                         if (!string.IsNullOrEmpty(Sql))
                         {
-                            oRDOItems2 = oufRdoFolder.Items.Restrict(Sql);
-                            n2 = oRDOItems2.Count;
-                            strFolderText = oufRdoFolder.Name + " (" + n2 + "/" + n + ")";
+                            objRestrictedItems = objRdoFolder.Items.Restrict(Sql);
+                            intRestrictedCount = objRestrictedItems.Count;
+                            strFolderText = objRdoFolder.Name + " (" + intRestrictedCount + "/" + intItemCount + ")";
                         }
                         else
                         {
-                            strFolderText = oufRdoFolder.Name + " (" + n + ")";
+                            strFolderText = objRdoFolder.Name + " (" + intItemCount + ")";
                         }
-                        objTreeNode2 = objTreeNode.Nodes.Add(oufRdoFolder.EntryID, strFolderText, strFolderIcon);
+                        objFolderNode = objTreeNode.Nodes.Add(objRdoFolder.EntryID, strFolderText, strFolderIcon);
                         // The tag is pipe-separated as file path, name, folder path, store ID,
                         // followed by a trailing pipe. A folder name that contains a pipe shifts
                         // the later fields.
-                        objTreeNode2.Tag = strPSTFilePath + "|" + oufRdoFolder.Name + "|" + strSubjct + "|" + oufRdoFolder.StoreID + "|";
-                        objTreeNode2.Checked = lblFoldersList.Checked;
-                        if (oufRdoFolder.Folders.Count > 0)
-                            ScanFolders(ref objTreeNode2, (RDOFolder)oufRdoFolder, strPSTFilePath);
+                        objFolderNode.Tag = strPSTFilePath + "|" + objRdoFolder.Name + "|" + strFolderPath + "|" + objRdoFolder.StoreID + "|";
+                        objFolderNode.Checked = lblFoldersList.Checked;
+                        if (objRdoFolder.Folders.Count > 0)
+                            ScanFolders(ref objFolderNode, objRdoFolder, strPSTFilePath);
                     }
                     // The restricted collection is released on every pass. When no filter is set
                     // it is null, and when a folder is skipped it still holds nothing from this
                     // pass because it is reset to null after each release.
-                    object objRdoItems = oRDOItems2;
+                    object objRdoItems = objRestrictedItems;
                     mRedemption.ReleaseCOM(ref objRdoItems, true);
-                    oRDOItems2 = null;
+                    objRestrictedItems = null;
                 }
                 lblLoadingFolder.Visible = false;
                 cbCancelLoading.Visible = false;
                 pbLoadingFolder.Visible = false;
                 objTreeNode.ExpandAll();
                 objTreeNode = null;
-                int n4 = 0;
-                n4 = 0;
+                int intPstCount = 0;
                 // The count is taken over all root nodes, and each open file adds exactly one, so
                 // it equals the number of files loaded.
-                foreach (TreeNode objTreeNode3 in tvFolders.Nodes)
+                foreach (TreeNode objRootNode in tvFolders.Nodes)
                 {
-                    n4 += 1;
+                    intPstCount += 1;
                 }
-                lblPSTsOpened.Text = "PSTs Opened: " + Conversions.ToString(n4);
+                lblPSTsOpened.Text = "PSTs Opened: " + Conversions.ToString(intPstCount);
             }
             catch (Exception exception1)
             {
@@ -191,40 +190,40 @@ namespace LorsaRix.PstToMsg
 		/// FolderPath, so a failure there stops the remaining siblings at this level. Folders
 		/// already added are kept.
 		/// </summary>
-		private void ScanFolders(ref TreeNode objFolderNode, RDOFolder oufFolder, string strPSTFilePath)
+		private void ScanFolders(ref TreeNode objFolderNode, RDOFolder objFolder, string strPSTFilePath)
 		    {
                 try
                 {
                     string strFolderIconFolder = "";
-                    string strSubjct = "";
-                    int n = 0;
-                    int n2 = 0;
-                    RDOItems oRDOItems2 = null;
-                    foreach (RDOFolder2 oufRdoFolder in oufFolder.Folders)
+                    string strFolderText = "";
+                    int intItemCount = 0;
+                    int intRestrictedCount = 0;
+                    RDOItems objRestrictedItems = null;
+                    foreach (RDOFolder2 objRdoFolder in objFolder.Folders)
                     {
-                        n = oufRdoFolder.Items.Count;
+                        intItemCount = objRdoFolder.Items.Count;
                         if (!string.IsNullOrEmpty(Sql))
                         {
-                            oRDOItems2 = oufRdoFolder.Items.Restrict(Sql);
-                            n2 = oRDOItems2.Count;
-                            strSubjct = oufRdoFolder.Name + " (" + n2 + "/" + n + ")";
+                            objRestrictedItems = objRdoFolder.Items.Restrict(Sql);
+                            intRestrictedCount = objRestrictedItems.Count;
+                            strFolderText = objRdoFolder.Name + " (" + intRestrictedCount + "/" + intItemCount + ")";
                         }
                         else
                         {
-                            strSubjct = oufRdoFolder.Name + " (" + n + ")";
+                            strFolderText = objRdoFolder.Name + " (" + intItemCount + ")";
                         }
-                        strFolderIconFolder = getIconForMapiItemType(oufRdoFolder.DefaultItemType);
-                        TreeNode addNode = objFolderNode.Nodes.Add(oufRdoFolder.EntryID, strSubjct, strFolderIconFolder);
-                        addNode.Tag = strPSTFilePath + "|" + oufRdoFolder.Name + "|" + oufRdoFolder.FolderPath + "|" + oufRdoFolder.StoreID + "|";
+                        strFolderIconFolder = getIconForMapiItemType(objRdoFolder.DefaultItemType);
+                        TreeNode addNode = objFolderNode.Nodes.Add(objRdoFolder.EntryID, strFolderText, strFolderIconFolder);
+                        addNode.Tag = strPSTFilePath + "|" + objRdoFolder.Name + "|" + objRdoFolder.FolderPath + "|" + objRdoFolder.StoreID + "|";
                         addNode.Checked = lblFoldersList.Checked;
-                        if (oufRdoFolder.Folders.Count > 0)
+                        if (objRdoFolder.Folders.Count > 0)
                         {
-                            ScanFolders(ref addNode, (RDOFolder)oufRdoFolder, strPSTFilePath);
+                            ScanFolders(ref addNode, objRdoFolder, strPSTFilePath);
                         }
                         // The restricted collection is released on every pass, as in LoadPST.
-                        object objRdoItems = oRDOItems2;
+                        object objRdoItems = objRestrictedItems;
                         mRedemption.ReleaseCOM(ref objRdoItems, true);
-                        oRDOItems2 = null;
+                        objRestrictedItems = null;
                     }
 
                 }
