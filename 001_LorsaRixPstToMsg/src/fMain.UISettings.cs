@@ -150,36 +150,33 @@ namespace LorsaRix.PstToMsg {
                 this.Text = "LorsaRix PST to MSG Converter (" + mFunctions.fncAppVersion() + ") " + strLicType;
 
                 //-------------------------------
-                int iMainWidth = mMain.objUISettings.Col_Subject;
-                int iDocument = mMain.objUISettings.Col_From;
-                int iVersion = mMain.objUISettings.Col_To;
-                int iSize = mMain.objUISettings.Col_Received;
-                int iModified = mMain.objUISettings.Col_Size;
-                int iFlags = mMain.objUISettings.Col_Attachments;
-                int iDescription = mMain.objUISettings.Col_MessageClass;
+                int intSubjectWidth = mMain.objUISettings.Col_Subject;
+                int intFromWidth = mMain.objUISettings.Col_From;
+                int intToWidth = mMain.objUISettings.Col_To;
+                int intReceivedWidth = mMain.objUISettings.Col_Received;
+                int intSizeWidth = mMain.objUISettings.Col_Size;
+                int intAttachmentsWidth = mMain.objUISettings.Col_Attachments;
+                int intMessageClassWidth = mMain.objUISettings.Col_MessageClass;
 
                 //---------------------------------
-                if (iMainWidth == 0) { iMainWidth = 200; }
-                if (iDocument == 0) { iDocument = 150; }
-                if (iVersion == 0) { iVersion = 150; }
-                if (iSize == 0) { iSize = 200; }
-                if (iModified == 0) { iModified = 100; }
-                if (iFlags == 0) { iFlags = 100; }
-                if (iDescription == 0) { iDescription = 100; }
+                if (intSubjectWidth == 0) { intSubjectWidth = 200; }
+                if (intFromWidth == 0) { intFromWidth = 150; }
+                if (intToWidth == 0) { intToWidth = 150; }
+                if (intReceivedWidth == 0) { intReceivedWidth = 200; }
+                if (intSizeWidth == 0) { intSizeWidth = 100; }
+                if (intAttachmentsWidth == 0) { intAttachmentsWidth = 100; }
+                if (intMessageClassWidth == 0) { intMessageClassWidth = 100; }
 
-                ListView x = lvEmails;
                 // The column key must match the names SaveUISettings indexes by. If a key is
                 // renamed there or here, that lookup returns null and the whole save fails in the
                 // catch.
-                x.Columns.Add("Col_Subject", "Subject", iMainWidth).Tag = "Col_Subject";
-                x.Columns.Add("Col_From", "From", iDocument).Tag = "Col_From";
-                x.Columns.Add("Col_To", "To", iVersion).Tag = "Col_To";
-                x.Columns.Add("Col_Received", "Received", iSize).Tag = "Col_Received";
-                x.Columns.Add("Col_Size", "Size", iModified).Tag = "Col_Size";
-                x.Columns.Add("Col_Attachments", "Attachments", iFlags).Tag = "Col_Attachments";
-                x.Columns.Add("Col_MessageClass", "Type", iDescription).Tag = "Col_MessageClass";
-
-                x = null;
+                lvEmails.Columns.Add("Col_Subject", "Subject", intSubjectWidth).Tag = "Col_Subject";
+                lvEmails.Columns.Add("Col_From", "From", intFromWidth).Tag = "Col_From";
+                lvEmails.Columns.Add("Col_To", "To", intToWidth).Tag = "Col_To";
+                lvEmails.Columns.Add("Col_Received", "Received", intReceivedWidth).Tag = "Col_Received";
+                lvEmails.Columns.Add("Col_Size", "Size", intSizeWidth).Tag = "Col_Size";
+                lvEmails.Columns.Add("Col_Attachments", "Attachments", intAttachmentsWidth).Tag = "Col_Attachments";
+                lvEmails.Columns.Add("Col_MessageClass", "Type", intMessageClassWidth).Tag = "Col_MessageClass";
 
                 //--------------
                 int lngWidth = mMain.objUISettings.Form_Width;
@@ -226,9 +223,9 @@ namespace LorsaRix.PstToMsg {
                 // The saved sort is re-applied only when a sorting column is already set.
                 if (m_SortingColumn != null)
                 {
-                    ListView x1 = lvEmails;
-                    mListViewFunctions.lvwBooks_ColumnClick(ref x1, ref m_SortingColumn, m_SortingColumn.Index);
-                    lvEmails = x1;
+                    ListView tmpListView = lvEmails;
+                    mListViewFunctions.lvwBooks_ColumnClick(ref tmpListView, ref m_SortingColumn, m_SortingColumn.Index);
+                    lvEmails = tmpListView;
                 }
 
                 //--- setting the icons for the treeview
@@ -415,16 +412,16 @@ namespace LorsaRix.PstToMsg {
             }
         }
 
-        private void SaveEmailToMsg(object ouiItem) {
+        private void SaveEmailToMsg(object objItem) {
             try
             {
                 // A null item, such as when no message is selected, makes the button do nothing.
-                if (ouiItem != null)
+                if (objItem != null)
                 {
 
                     // Subject is read late-bound, so the item only needs a Subject property and a
                     // SaveAs method. An empty answer from the dialog means nothing is saved.
-                    LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile = Strings.Trim(AskForFilePathToSave(Conversions.ToString(NewLateBinding.LateGet(ouiItem, null, "Subject", new object[] { }, null, null, null))));
+                    LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile = Strings.Trim(AskForFilePathToSave(Conversions.ToString(NewLateBinding.LateGet(objItem, null, "Subject", new object[] { }, null, null, null))));
                     if (LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile != "")
                     {
                         // Order matters here. The extension is stripped first, so truncating to
@@ -447,7 +444,7 @@ namespace LorsaRix.PstToMsg {
                         // The path is passed by reference: the flag array marks the first argument
                         // to be copied back, so after the call the global holds whatever path the
                         // late-bound SaveAs left in it. The second argument is never copied back.
-                        NewLateBinding.LateCall(ouiItem, null, "SaveAs", argsSaveAs, null, null, argsbSaveAs, true);
+                        NewLateBinding.LateCall(objItem, null, "SaveAs", argsSaveAs, null, null, argsbSaveAs, true);
                         if (argsbSaveAs[0])
                             LorsaRix.PstToMsgHelper.mGlobal.strOutputEmailMsgFile = (string) Conversions.ChangeType(RuntimeHelpers.GetObjectValue(argsSaveAs[0]), typeof(string));
 
