@@ -63,7 +63,7 @@ namespace LorsaRix.PstToMsg
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                LorsaRix.PstToMsgHelper.mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long)Information.Err().Number, Information.Erl(), "frmShellOptions.ApplyFilterToTreeView");
+                LorsaRix.PstToMsgHelper.mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "frmShellOptions.ApplyFilterToTreeView");
                 ProjectData.ClearProjectError();
             }
         }
@@ -119,7 +119,7 @@ namespace LorsaRix.PstToMsg
                 ProjectData.SetProjectError(ex);
                 // An exception here is reported and swallowed. It stops the remaining siblings at
                 // this level, but the caller's loop still goes on.
-                LorsaRix.PstToMsgHelper.mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long)Information.Err().Number, Information.Erl(), "frmShellOptions.ApplyFilterToTreeViewChild");
+                LorsaRix.PstToMsgHelper.mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "frmShellOptions.ApplyFilterToTreeViewChild");
                 ProjectData.ClearProjectError();
             }
         }
@@ -137,7 +137,7 @@ namespace LorsaRix.PstToMsg
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                LorsaRix.PstToMsgHelper.mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long)Information.Err().Number, Information.Erl(), "cmdPrint_Click");
+                LorsaRix.PstToMsgHelper.mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "cmdPrint_Click");
                 ProjectData.ClearProjectError();
             }
         }

@@ -187,7 +187,7 @@ namespace LorsaRix.PstToMsg
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long)Information.Err().Number, Information.Erl(), "FileOI.tvFolders_NodeMouseClick");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "FileOI.tvFolders_NodeMouseClick");
                 ProjectData.ClearProjectError();
             }
         }
@@ -227,7 +227,7 @@ namespace LorsaRix.PstToMsg
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long)Information.Err().Number, Information.Erl(), "FileOI.getIconForItemMessageClass");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "FileOI.getIconForItemMessageClass");
                 ProjectData.ClearProjectError();
             }
 
@@ -269,7 +269,7 @@ namespace LorsaRix.PstToMsg
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long)Information.Err().Number, Information.Erl(), "FileOI.getIconATTForItemMessageClass");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "FileOI.getIconATTForItemMessageClass");
                 ProjectData.ClearProjectError();
             }
 

@@ -63,7 +63,7 @@ namespace LorsaRix.PstToMsg {
                 // gets a description, number and line. It is then cleared so it does not leak into
                 // later Err checks.
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Convert.ToInt64(Information.Err().Number), Information.Erl(), "FileOI.OpenFileFromDisk");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "FileOI.OpenFileFromDisk");
                 ProjectData.ClearProjectError();
             }
             return objReturn;
@@ -108,7 +108,7 @@ namespace LorsaRix.PstToMsg {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Convert.ToInt64(Information.Err().Number), Information.Erl(), "FileOI.fMain_Load");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "FileOI.fMain_Load");
                 ProjectData.ClearProjectError();
             }
         }
@@ -236,7 +236,7 @@ namespace LorsaRix.PstToMsg {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Convert.ToInt64(Information.Err().Number), Information.Erl(), "FileOI.ReadUISettings");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "FileOI.ReadUISettings");
                 ProjectData.ClearProjectError();
             }
         }
@@ -332,7 +332,7 @@ namespace LorsaRix.PstToMsg {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Convert.ToInt64(Information.Err().Number), Information.Erl(), "frmShellOptions.SaveUISettings");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "frmShellOptions.SaveUISettings");
                 ProjectData.ClearProjectError();
             }
         }
@@ -363,7 +363,7 @@ namespace LorsaRix.PstToMsg {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Convert.ToInt64(Information.Err().Number), Information.Erl(), "FileOI.lblFoldersList_CheckedChanged");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "FileOI.lblFoldersList_CheckedChanged");
                 ProjectData.ClearProjectError();
             }
         }
@@ -386,7 +386,7 @@ namespace LorsaRix.PstToMsg {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Convert.ToInt64(Information.Err().Number), Information.Erl(), "FileOI.checkNodes");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "FileOI.checkNodes");
                 ProjectData.ClearProjectError();
             }
         }
@@ -407,7 +407,7 @@ namespace LorsaRix.PstToMsg {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Convert.ToInt64(Information.Err().Number), Information.Erl(), "MSOffice.lblFolderName_CheckedChanged");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "MSOffice.lblFolderName_CheckedChanged");
                 ProjectData.ClearProjectError();
             }
         }
@@ -455,7 +455,7 @@ namespace LorsaRix.PstToMsg {
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Convert.ToInt64(Information.Err().Number), Information.Erl(), "MSOffice.SaveEmailToMsg");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "MSOffice.SaveEmailToMsg");
                 ProjectData.ClearProjectError();
             }
         }

@@ -30,7 +30,7 @@ namespace LorsaRix.PdfStamper
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long) Information.Err().Number, Information.Erl(), "fSettings.cbEditWatermark_Click");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "fSettings.cbEditWatermark_Click");
                 ProjectData.ClearProjectError();
                 return;
             }
@@ -72,7 +72,7 @@ namespace LorsaRix.PdfStamper
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long) Information.Err().Number, Information.Erl(), "fSettings.cbNewWatermark_Click");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "fSettings.cbNewWatermark_Click");
                 ProjectData.ClearProjectError();
                 return;
             }
@@ -111,7 +111,7 @@ namespace LorsaRix.PdfStamper
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long) Information.Err().Number, Information.Erl(), "fSettings.cbRemoveWatermark_Click");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "fSettings.cbRemoveWatermark_Click");
                 ProjectData.ClearProjectError();
             }
         }
@@ -133,7 +133,7 @@ namespace LorsaRix.PdfStamper
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long) Information.Err().Number, Information.Erl(), "DocumentProcess.cmdBrowse_Click");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "DocumentProcess.cmdBrowse_Click");
                 ProjectData.ClearProjectError();
             }
         }
@@ -201,7 +201,7 @@ namespace LorsaRix.PdfStamper
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long) Information.Err().Number, Information.Erl(), "DocumentProcess.cmdBrowse_Click");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "DocumentProcess.cmdBrowse_Click");
                 ProjectData.ClearProjectError();
             }
         }
@@ -247,7 +247,7 @@ namespace LorsaRix.PdfStamper
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long) Information.Err().Number, Information.Erl(), "frmSettings.LoadTemplatesToComboBox");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "frmSettings.LoadTemplatesToComboBox");
                 ProjectData.ClearProjectError();
                 return;
             }
@@ -275,7 +275,7 @@ namespace LorsaRix.PdfStamper
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long) Information.Err().Number, Information.Erl(), "fSettings.RememberChosenTemplateComboBoxesValues");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "fSettings.RememberChosenTemplateComboBoxesValues");
                 ProjectData.ClearProjectError();
             }
         }
@@ -309,7 +309,7 @@ namespace LorsaRix.PdfStamper
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, (long) Information.Err().Number, Information.Erl(), "frmSettings.subloadOtherOptions");
+                mErrorHandling.subGlobalErrorHandler(Information.Err().Description, Information.Err().Number, Information.Erl(), "frmSettings.subloadOtherOptions");
                 ProjectData.ClearProjectError();
             }
         }
