@@ -78,10 +78,10 @@ namespace LorsaRix.PstToMsg
                             return;
                         }
 
-                        mMain.frmOutlookAlert = new fProgress();
-                        mMain.frmOutlookAlert.SQL = strSql;
-                        mMain.frmOutlookAlert.ShowDialog(this);
-                        mMain.frmOutlookAlert.Dispose();
+                        mMain.frmProgress = new fProgress();
+                        mMain.frmProgress.SQL = strSql;
+                        mMain.frmProgress.ShowDialog(this);
+                        mMain.frmProgress.Dispose();
                     }
                 }
             }
@@ -159,9 +159,9 @@ namespace LorsaRix.PstToMsg
                         // exported items come from the store the list was filled from.
                         mGlobal.strCurrentPstPath = Conversions.ToString(lvEmails.Tag);
 
-                        mMain.frmOutlookAlert = new fProgress();
-                        mMain.frmOutlookAlert.ShowDialog(this);
-                        mMain.frmOutlookAlert.Dispose();
+                        mMain.frmProgress = new fProgress();
+                        mMain.frmProgress.ShowDialog(this);
+                        mMain.frmProgress.Dispose();
                     }
                 }
             }
@@ -173,7 +173,7 @@ namespace LorsaRix.PstToMsg
             }
         }
 
-        private void cbKBVertical_CheckedChanged(object sender, EventArgs e)
+        private void cbVertical_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
@@ -192,7 +192,7 @@ namespace LorsaRix.PstToMsg
             }
         }
 
-        private void cbKBHorizontal_CheckedChanged(object sender, EventArgs e)
+        private void cbHorizontal_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
@@ -216,7 +216,7 @@ namespace LorsaRix.PstToMsg
                 // the helper swaps in reaches the form. m_SortingColumn is also passed by ref, so
                 // the sort state carries over between clicks.
                 ListView tmpListView = lvEmails;
-                mListViewFunctions.lvwBooks_ColumnClick(ref tmpListView, ref m_SortingColumn, e.Column);
+                mListViewFunctions.lvwSortByColumn(ref tmpListView, ref m_SortingColumn, e.Column);
                 lvEmails = tmpListView;
             }
             catch (Exception ex)

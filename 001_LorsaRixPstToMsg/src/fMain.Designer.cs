@@ -220,7 +220,7 @@ public partial class fMain : Form
         [CompilerGenerated]
         set
         {
-            EventHandler value2 = cbKBHorizontal_CheckedChanged;
+            EventHandler value2 = cbHorizontal_CheckedChanged;
             RadioButton radioButton = _cbHorizontal;
             if (radioButton != null)
             {
@@ -259,7 +259,7 @@ public partial class fMain : Form
         [CompilerGenerated]
         set
         {
-            EventHandler value2 = cbKBVertical_CheckedChanged;
+            EventHandler value2 = cbVertical_CheckedChanged;
             RadioButton radioButton = _cbVertical;
             if (radioButton != null)
             {

@@ -176,7 +176,7 @@ namespace LorsaRix.PstToMsg
                 if (m_SortingColumn is object)
                 {
                     var argobjListView = lvEmails;
-                    mListViewFunctions.lvwBooks_ColumnClick(ref argobjListView, ref m_SortingColumn, m_SortingColumn.Index);
+                    mListViewFunctions.lvwSortByColumn(ref argobjListView, ref m_SortingColumn, m_SortingColumn.Index);
                     lvEmails = argobjListView;
                 }
 

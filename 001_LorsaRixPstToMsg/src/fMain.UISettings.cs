@@ -224,7 +224,7 @@ namespace LorsaRix.PstToMsg {
                 if (m_SortingColumn != null)
                 {
                     ListView tmpListView = lvEmails;
-                    mListViewFunctions.lvwBooks_ColumnClick(ref tmpListView, ref m_SortingColumn, m_SortingColumn.Index);
+                    mListViewFunctions.lvwSortByColumn(ref tmpListView, ref m_SortingColumn, m_SortingColumn.Index);
                     lvEmails = tmpListView;
                 }
 

@@ -16,7 +16,7 @@ namespace LorsaRix.PstToMsg
         public static Dictionary<string, Dictionary<string, string>> colFoldersCollection = null;
         /// <summary>The checked messages queued for export: entry ID to store ID.</summary>
         public static Dictionary<string, string> colItems = new Dictionary<string, string>();
-        public static fProgress frmOutlookAlert = null;
+        public static fProgress frmProgress = null;
 
         public struct structFilterData
         {

@@ -67,9 +67,9 @@ namespace LorsaRix.PdfStamper
                 {
                     mGlobal.PDFParameters.dicFiles[strFile] = new mGlobal.cFileInfo { SourceFile = strFile, OutputFile = GetOutputFile(strFile) + ".tmp" };
                 }
-                mMain.frmOutlookAlert = new fProgress();
-                mMain.frmOutlookAlert.ShowDialog();
-                mMain.frmOutlookAlert = null;
+                mMain.frmProgress = new fProgress();
+                mMain.frmProgress.ShowDialog();
+                mMain.frmProgress = null;
             }
             catch (Exception ex)
             {

@@ -23,7 +23,7 @@ namespace LorsaRix.PdfStamper
     /// </summary>
     public static class mMain
     {
-        public static fProgress frmOutlookAlert = null;
+        public static fProgress frmProgress = null;
         public static fMain frmMain = null;
         public static cUISettings objUISettings = new cUISettings();
         public static string ProcessedPDFFiles = "";
@@ -37,7 +37,7 @@ namespace LorsaRix.PdfStamper
             try
             {
                 frmMain = null;
-                frmOutlookAlert = null;
+                frmProgress = null;
                 PdfStamperHelper.mGlobal.objGlobalSettings = null;
                 objUISettings = null;
             }

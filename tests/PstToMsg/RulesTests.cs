@@ -51,12 +51,12 @@ namespace LorsaRix.Tests.PstToMsg
                 objList.Items.Add(new ListViewItem(arrRow));
             }
             ColumnHeader objSorting = null;
-            mListViewFunctions.lvwBooks_ColumnClick(ref objList, ref objSorting, 1);
+            mListViewFunctions.lvwSortByColumn(ref objList, ref objSorting, 1);
             Assert.Equal("abc", string.Concat(objList.Items.Cast<ListViewItem>().Select(i => i.Text)));
-            mListViewFunctions.lvwBooks_ColumnClick(ref objList, ref objSorting, 2);
+            mListViewFunctions.lvwSortByColumn(ref objList, ref objSorting, 2);
             Assert.Equal("abc", string.Concat(objList.Items.Cast<ListViewItem>().Select(i => i.Text)));
             Assert.Equal("Received", objList.Columns[1].Text);
-            mListViewFunctions.lvwBooks_ColumnClick(ref objList, ref objSorting, 2);
+            mListViewFunctions.lvwSortByColumn(ref objList, ref objSorting, 2);
             Assert.Equal("< Size", objList.Columns[2].Text);
             Assert.Equal("cba", string.Concat(objList.Items.Cast<ListViewItem>().Select(i => i.Text)));
         }

@@ -112,7 +112,7 @@ namespace LorsaRix.Tests.PstToMsg
                 mMain.objUISettings.FolderDestinationFolder = strChecked;
                 TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsMsgEmails.PerformClick(), "OK");
                 Assert.Equal(new[] { "Lunch_ it's on_.msg" }, Directory.GetFiles(strChecked).Select(Path.GetFileName));
-                Assert.True(mMain.frmOutlookAlert.IsDisposed);
+                Assert.True(mMain.frmProgress.IsDisposed);
 
                 string strFolders = Directory.CreateDirectory(Path.Combine(strFolder, "folders")).FullName;
                 mMain.objUISettings.FolderDestinationFolder = strFolders;
@@ -121,7 +121,7 @@ namespace LorsaRix.Tests.PstToMsg
                 string strProjects = Path.Combine(strFolders, "archive", "Personal Folders", "Inbox", "Projects");
                 Assert.Equal(new[] { "Kickoff.msg" }, Directory.GetFiles(strProjects).Select(Path.GetFileName));
                 Assert.False(File.Exists(Path.Combine(strFolders, "archive", "Personal Folders", "Inbox", "Quarterly report.msg")));
-                Assert.True(mMain.frmOutlookAlert.IsDisposed);
+                Assert.True(mMain.frmProgress.IsDisposed);
 
                 frmMain.lblFoldersList.Checked = false;
                 Assert.Equal("PST to MSG Converter", TestAppData.AnswerDialogs(() => frmMain.cmdSaveAsMsgFolders.PerformClick(), "OK", "OK").Last());

@@ -14,7 +14,7 @@ namespace LorsaRix.PstToMsgHelper
         /// before the header text, and the column sorted before loses its prefix. Received sorts
         /// as dates and Size as sizes; the other columns as text.
         /// </summary>
-        public static void lvwBooks_ColumnClick(ref ListView objListView, ref ColumnHeader objSortingColumn, int intColumnIndex)
+        public static void lvwSortByColumn(ref ListView objListView, ref ColumnHeader objSortingColumn, int intColumnIndex)
         {
             ColumnHeader objNewColumn = objListView.Columns[intColumnIndex];
             bool blnAscending = true;
