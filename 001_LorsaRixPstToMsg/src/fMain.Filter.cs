@@ -11,9 +11,8 @@ namespace LorsaRix.PstToMsg
         {
             try
             {
-                string strMsg = "";
-                var tn = default(System.Windows.Forms.TreeNode);
-                int i = default(int);
+                string strStorePath = "";
+                int intCounter = default(int);
 
                 // Value runs from 1 up to the root count, so it never passes Maximum.
                 pbLoadingFolder.Maximum = tvFolders.Nodes.Count;
@@ -21,18 +20,17 @@ namespace LorsaRix.PstToMsg
 
                 if (tvFolders.Nodes.Count > 0)
                 {
-                    foreach (System.Windows.Forms.TreeNode currentTn in tvFolders.Nodes)
+                    foreach (System.Windows.Forms.TreeNode tn in tvFolders.Nodes)
                     {
-                        tn = currentTn;
-                        i += 1;
-                        pbLoadingFolder.Value = i;
-                        strMsg = tn.Name;
+                        intCounter += 1;
+                        pbLoadingFolder.Value = intCounter;
+                        strStorePath = tn.Name;
 
                         // Each root node's Name keys its session in the shared collection. This
                         // must run before the recursion, because ApplyFilterToTreeViewChild reads
                         // folders through objRdoSession and would otherwise query the previous
                         // store.
-                        LorsaRix.PstToMsgHelper.mRedemption.objRdoSession = (Redemption.RDOSession)LorsaRix.PstToMsgHelper.mRedemption.objRdoSessionCollection[strMsg];
+                        LorsaRix.PstToMsgHelper.mRedemption.objRdoSession = (Redemption.RDOSession)LorsaRix.PstToMsgHelper.mRedemption.objRdoSessionCollection[strStorePath];
 
                         if (tn.Nodes.Count > 0)
                         {
@@ -72,18 +70,16 @@ namespace LorsaRix.PstToMsg
         {
             try
             {
-                string strMsg = "";
+                string strFolderPath = "";
                 Redemption.RDOFolder rdoFolder = null;
                 Redemption.RDOItems rdoItems = null;
-                var tn = default(System.Windows.Forms.TreeNode);
                 int iCnt = default(int);
                 int iCntFolder = default(int);
 
-                foreach (System.Windows.Forms.TreeNode currentTn in objNodeParent.Nodes)
+                foreach (System.Windows.Forms.TreeNode tn in objNodeParent.Nodes)
                 {
-                    tn = currentTn;
-                    strMsg = mMain.GetPstFolderPathFromTag(Conversions.ToString(tn.Tag));
-                    rdoFolder = LorsaRix.PstToMsgHelper.mRedemption.objRdoSession.GetFolderFromPath(strMsg);
+                    strFolderPath = mMain.GetPstFolderPathFromTag(Conversions.ToString(tn.Tag));
+                    rdoFolder = LorsaRix.PstToMsgHelper.mRedemption.objRdoSession.GetFolderFromPath(strFolderPath);
 
                     // A path that resolves to no folder leaves the node text unchanged, but its
                     // children are still visited.
