@@ -336,26 +336,25 @@ namespace LorsaRix.PstToMsg
                 var frmFilterDialog = new frmFilters();
                 frmFilterDialog.setCaptions();
 
-                var frmFilterInput = frmFilterDialog;
-                frmFilterInput.tbKeywords.Text = mMain.enFilterData.fKeyword;
+                frmFilterDialog.tbKeywords.Text = mMain.enFilterData.fKeyword;
                 // Setting a SelectedIndex outside the list's range throws, and the catch block
                 // then handles it, so the dialog never opens. A default struct gives 0, the first
                 // entry.
-                frmFilterInput.cmbIn.SelectedIndex = mMain.enFilterData.fIn;
-                frmFilterInput.tbFrom.Text = mMain.enFilterData.fFrom;
-                frmFilterInput.tbTo.Text = mMain.enFilterData.fTo;
-                frmFilterInput.cmbTime.Text = mMain.enFilterData.fTime;
-                frmFilterInput.cmbTimeValue.Text = mMain.enFilterData.fTimeValue;
+                frmFilterDialog.cmbIn.SelectedIndex = mMain.enFilterData.fIn;
+                frmFilterDialog.tbFrom.Text = mMain.enFilterData.fFrom;
+                frmFilterDialog.tbTo.Text = mMain.enFilterData.fTo;
+                frmFilterDialog.cmbTime.Text = mMain.enFilterData.fTime;
+                frmFilterDialog.cmbTimeValue.Text = mMain.enFilterData.fTimeValue;
 
                 // The pickers are only set for valid dates; otherwise they keep the values they
                 // start with.
                 if (mFileHandling.IsValidDate(mMain.enFilterData.dteStartDate))
                 {
-                    frmFilterInput.dtStart.Value = Conversions.ToDate(mFunctions.fNZ(mMain.enFilterData.dteStartDate, VariantType.Date));
+                    frmFilterDialog.dtStart.Value = Conversions.ToDate(mFunctions.fNZ(mMain.enFilterData.dteStartDate, VariantType.Date));
                 }
                 if (mFileHandling.IsValidDate(mMain.enFilterData.dteEndDate))
                 {
-                    frmFilterInput.dtEnd.Value = Conversions.ToDate(mFunctions.fNZ(mMain.enFilterData.dteEndDate, VariantType.Date));
+                    frmFilterDialog.dtEnd.Value = Conversions.ToDate(mFunctions.fNZ(mMain.enFilterData.dteEndDate, VariantType.Date));
                 }
 
                 switch (frmFilterDialog.ShowDialog())
@@ -366,15 +365,14 @@ namespace LorsaRix.PstToMsg
                             // survives.
                             mMain.enFilterData = default(mMain.structFilterData);
 
-                            var frmFilterResult = frmFilterDialog;
-                            mMain.enFilterData.fKeyword = frmFilterResult.tbKeywords.Text;
-                            mMain.enFilterData.fIn = frmFilterResult.cmbIn.SelectedIndex;
-                            mMain.enFilterData.fFrom = frmFilterResult.tbFrom.Text;
-                            mMain.enFilterData.fTo = frmFilterResult.tbTo.Text;
-                            mMain.enFilterData.fTime = frmFilterResult.cmbTime.Text;
-                            mMain.enFilterData.fTimeValue = frmFilterResult.cmbTimeValue.Text;
-                            mMain.enFilterData.dteStartDate = frmFilterResult.dtStart.Value;
-                            mMain.enFilterData.dteEndDate = frmFilterResult.dtEnd.Value;
+                            mMain.enFilterData.fKeyword = frmFilterDialog.tbKeywords.Text;
+                            mMain.enFilterData.fIn = frmFilterDialog.cmbIn.SelectedIndex;
+                            mMain.enFilterData.fFrom = frmFilterDialog.tbFrom.Text;
+                            mMain.enFilterData.fTo = frmFilterDialog.tbTo.Text;
+                            mMain.enFilterData.fTime = frmFilterDialog.cmbTime.Text;
+                            mMain.enFilterData.fTimeValue = frmFilterDialog.cmbTimeValue.Text;
+                            mMain.enFilterData.dteStartDate = frmFilterDialog.dtStart.Value;
+                            mMain.enFilterData.dteEndDate = frmFilterDialog.dtEnd.Value;
 
                             // Sql is built only after every field is stored. The tree is
                             // refiltered last, after the icon and label show the applied state.
