@@ -15,15 +15,15 @@ namespace LorsaRix.PdfStamper
             try
             {
                 ProjectData.ClearProjectError();
-                string text = "";
-                text = Conversions.ToString(this.lbTemplatesWatermark.SelectedItem);
+                string strTemplateName = "";
+                strTemplateName = Conversions.ToString(this.lbTemplatesWatermark.SelectedItem);
                 // No selection converts to an empty string, so Edit does nothing.
-                if (Operators.CompareString(text, "", false) == 0)
+                if (Operators.CompareString(strTemplateName, "", false) == 0)
                 {
                     return;
                 }
                 watermark = new frmWatermark {
-                    TemplateNameToEdit = text
+                    TemplateNameToEdit = strTemplateName
                 };
                 watermark.ShowDialog();
             }
@@ -52,15 +52,15 @@ namespace LorsaRix.PdfStamper
             try
             {
                 ProjectData.ClearProjectError();
-                string text = "";
+                string strTemplateName = "";
                 // InputBox returns an empty string when the user cancels; then no editor opens.
-                text = Interaction.InputBox("Enter a name for the Profile", "New Profile", "Profile1", -1, -1);
-                if (Operators.CompareString(text, "", false) == 0)
+                strTemplateName = Interaction.InputBox("Enter a name for the Profile", "New Profile", "Profile1", -1, -1);
+                if (Operators.CompareString(strTemplateName, "", false) == 0)
                 {
                     return;
                 }
                 watermark = new frmWatermark {
-                    TemplateNameToEdit = text
+                    TemplateNameToEdit = strTemplateName
                 };
                 // The list is refreshed only on OK, on the assumption that a cancelled editor
                 // created no file.
@@ -90,18 +90,18 @@ namespace LorsaRix.PdfStamper
             try
             {
                 ProjectData.ClearProjectError();
-                string str = "";
-                string str2 = "";
-                str = Conversions.ToString(this.lbTemplatesWatermark.SelectedItem);
-                if (Operators.CompareString(str, "", false) != 0)
+                string strTemplateName = "";
+                string strTemplateFile = "";
+                strTemplateName = Conversions.ToString(this.lbTemplatesWatermark.SelectedItem);
+                if (Operators.CompareString(strTemplateName, "", false) != 0)
                 {
                     // Builds the path with the same folder and ".wprofile" extension that
                     // LoadTemplatesToComboBox filters on, so the deleted file is the one that was
                     // listed.
-                    str2 = mFileHandling.fncClearEndSlash(mSecurityWatermark.GetTemplatesFolder()) + @"\" + str + ".wprofile";
-                    if (MyProject.Computer.FileSystem.FileExists(str2))
+                    strTemplateFile = mFileHandling.fncClearEndSlash(mSecurityWatermark.GetTemplatesFolder()) + @"\" + strTemplateName + ".wprofile";
+                    if (MyProject.Computer.FileSystem.FileExists(strTemplateFile))
                     {
-                        MyProject.Computer.FileSystem.DeleteFile(str2);
+                        MyProject.Computer.FileSystem.DeleteFile(strTemplateFile);
                     }
                     // Reloads even when the file was already gone, so a stale entry disappears
                     // from the list.
@@ -226,21 +226,21 @@ namespace LorsaRix.PdfStamper
                     this.RememberChosenTemplateComboBoxesValues();
                 }
                 this.lbTemplatesWatermark.Items.Clear();
-                string path = Conversions.ToString(mFunctions.fNZ(mSecurityWatermark.GetTemplatesFolder(), VariantType.Char));
+                string strTemplatesFolder = Conversions.ToString(mFunctions.fNZ(mSecurityWatermark.GetTemplatesFolder(), VariantType.Char));
                 // An empty templates folder path leaves the list empty and skips reselecting the
                 // default profile.
-                if (Operators.CompareString(path, "", false) == 0)
+                if (Operators.CompareString(strTemplatesFolder, "", false) == 0)
                 {
                     return;
                 }
-                foreach (string str2 in MyProject.Computer.FileSystem.GetFiles(path))
+                foreach (string strFile in MyProject.Computer.FileSystem.GetFiles(strTemplatesFolder))
                 {
-                    string text = mFileHandling.GetFileNameWithoutExtension(str2);
+                    string strTemplateName = mFileHandling.GetFileNameWithoutExtension(strFile);
                     // Compares the last 9 characters in lower case, so "A.WPROFILE" is listed but
                     // "a.wprofile.bak" is not.
-                    if (Operators.CompareString(Strings.LCase(Strings.Right(str2, Strings.Len(".wprofile"))), ".wprofile", false) == 0)
+                    if (Operators.CompareString(Strings.LCase(Strings.Right(strFile, Strings.Len(".wprofile"))), ".wprofile", false) == 0)
                     {
-                        this.lbTemplatesWatermark.Items.Add(text);
+                        this.lbTemplatesWatermark.Items.Add(strTemplateName);
                     }
                 }
             }
