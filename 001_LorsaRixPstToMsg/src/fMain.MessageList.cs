@@ -9,7 +9,7 @@ namespace LorsaRix.PstToMsg
     {
         private void ListEmailsInLV(System.Windows.Forms.TreeNode objSelectedNode)
         {
-            int lngRows = 0;
+            int intAttachmentsCount = 0;
             string strIconKey = null;
             string strSearchFolderOrStore = null;
             string strFolderName = null;
@@ -121,7 +121,7 @@ namespace LorsaRix.PstToMsg
                     cbCancelLoading.Visible = true;
                     System.Windows.Forms.ListViewItem objItemX = null;
                     lngCounter = 0;
-                    string strReportMessageClass = "";
+                    string strMessageClass = "";
                     var enumerator = objRdoItems.GetEnumerator();
 
                     while (enumerator.MoveNext())
@@ -135,15 +135,15 @@ namespace LorsaRix.PstToMsg
                         lngCounter = checked(lngCounter + 1);
                         pbLoadingFolder.Value = lngCounter;
                         System.Windows.Forms.Application.DoEvents();
-                        strReportMessageClass = objRdoMail.MessageClass;
-                        lngRows = GetAttachmentsCount(objRdoMail);
-                        if (lngRows == 0)
+                        strMessageClass = objRdoMail.MessageClass;
+                        intAttachmentsCount = GetAttachmentsCount(objRdoMail);
+                        if (intAttachmentsCount == 0)
                         {
-                            strIconKey = getIconForItemMessageClass(Strings.UCase(strReportMessageClass));
+                            strIconKey = getIconForItemMessageClass(Strings.UCase(strMessageClass));
                         }
                         else
                         {
-                            strIconKey = getIconATTForItemMessageClass(Strings.UCase(strReportMessageClass));
+                            strIconKey = getIconATTForItemMessageClass(Strings.UCase(strMessageClass));
                         }
 
                         objItemX = lvEmails.Items.Add(objRdoMail.EntryID, objRdoMail.Subject, strIconKey);
@@ -153,8 +153,8 @@ namespace LorsaRix.PstToMsg
                         objItemX.SubItems.Add(objRdoMail.To);
                         objItemX.SubItems.Add(Conversions.ToString(objRdoMail.ReceivedTime));
                         objItemX.SubItems.Add(mFileHandling.GetSizeReadable(objRdoMail.Size));
-                        objItemX.SubItems.Add(GetAttachmentsInfoListView(lngRows));
-                        objItemX.SubItems.Add(strReportMessageClass);
+                        objItemX.SubItems.Add(GetAttachmentsInfoListView(intAttachmentsCount));
+                        objItemX.SubItems.Add(strMessageClass);
                         object argobjRdoMail = objRdoMail;
                         mRedemption.ReleaseCOM(ref argobjRdoMail, true);
                         objRdoMail = null;
