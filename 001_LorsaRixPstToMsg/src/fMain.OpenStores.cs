@@ -60,7 +60,7 @@ namespace LorsaRix.PstToMsg
                     // Missing.Value leaves the optional logon arguments unset. A failed logon is
                     // treated the same as a null store, so an unreadable file adds no tree node
                     // and no session entry.
-                    objRdoStore = (RDOStore)mRedemption.objRdoSession.LogonPstStore(strPSTFilePath, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                    objRdoStore = mRedemption.objRdoSession.LogonPstStore(strPSTFilePath, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                 }
                 catch
                 {

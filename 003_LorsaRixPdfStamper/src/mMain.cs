@@ -219,13 +219,13 @@ namespace LorsaRix.PdfStamper
 
                 strInputFile = "";
 
-                int iterator = 0;
+                int intFileCounter = 0;
 
                 // Files are taken in the dictionary's enumeration order. The counter is 1-based so
                 // progress reads "1 of N" up to "N of N".
                 foreach (var objFileParameter in mGlobal.PDFParameters.dicFiles.Values)
                 {
-                    iterator++;
+                    intFileCounter++;
 
                     strOutputFile = "";
                     strFileProcessing = "";
@@ -244,9 +244,9 @@ namespace LorsaRix.PdfStamper
                     string strFileName = fncGetFileName(strInputFile);
                     // For example, the third of ten files gives "3 of 10 (name)", with the name
                     // shortened by GetFileName30characters.
-                    string strCount = Conversions.ToString(iterator) + " of " + Conversions.ToString(mGlobal.PDFParameters.dicFiles.Count) + " (" + GetFileName30characters(DecodeWindowFileName(strFileName)) + ")";
+                    string strCount = Conversions.ToString(intFileCounter) + " of " + Conversions.ToString(mGlobal.PDFParameters.dicFiles.Count) + " (" + GetFileName30characters(DecodeWindowFileName(strFileName)) + ")";
 
-                    BackgroundWorker1.ReportProgress(iterator, new mFileHandling.ControlWithText(strCount, mGlobal.PDFParameters.dicFiles.Count, false, strFileName));
+                    BackgroundWorker1.ReportProgress(intFileCounter, new mFileHandling.ControlWithText(strCount, mGlobal.PDFParameters.dicFiles.Count, false, strFileName));
 
                     // Grayscale conversion runs only when the stamping step reports success and
                     // produced a final path. If TryPasswordProtectedPdf returns false,
