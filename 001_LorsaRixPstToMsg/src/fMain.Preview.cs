@@ -161,8 +161,6 @@ namespace LorsaRix.PstToMsg
                 // the new one, so COM references and temporary files never pile up across
                 // selections.
                 mRedemption.ReleaseCOM(ref objPrevious, true);
-                objSelectedEmail = (Redemption.RDOMail)objPrevious;
-
                 objSelectedEmail = null;
 
 
@@ -261,8 +259,6 @@ namespace LorsaRix.PstToMsg
                         // Release the collection only after GetAttachmentsText, which reads its
                         // own copy of the attachments.
                         mRedemption.ReleaseCOM(ref objCom, true);
-                        objAttach = (Redemption.RDOAttachments)objCom;
-
                         objAttach = null;
 
                     }
