@@ -1,5 +1,3 @@
-using Microsoft.VisualBasic.CompilerServices;
-
 namespace LorsaRix.PstToMsg
 {
     public partial class fMain : System.Windows.Forms.Form
@@ -86,7 +84,7 @@ namespace LorsaRix.PstToMsg
             this.tvFolders.BackColor = System.Drawing.SystemColors.Window;
             this.tvFolders.CheckBoxes = true;
             this.tvFolders.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tvFolders.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.5f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.tvFolders.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.5f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.tvFolders.Location = new System.Drawing.Point(3, 30);
             this.tvFolders.Margin = new System.Windows.Forms.Padding(3, 2, 3, 0);
             this.tvFolders.Name = "tvFolders";
@@ -122,7 +120,7 @@ namespace LorsaRix.PstToMsg
             // 
             this.lvEmails.CheckBoxes = true;
             this.lvEmails.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lvEmails.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.5f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.lvEmails.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.5f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lvEmails.FullRowSelect = true;
             this.lvEmails.Location = new System.Drawing.Point(0, 30);
             this.lvEmails.Margin = new System.Windows.Forms.Padding(0, 2, 3, 0);
@@ -389,7 +387,7 @@ namespace LorsaRix.PstToMsg
             this.lblFoldersList.Checked = true;
             this.lblFoldersList.CheckState = System.Windows.Forms.CheckState.Checked;
             this.lblFoldersList.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lblFoldersList.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.lblFoldersList.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblFoldersList.Location = new System.Drawing.Point(3, 3);
             this.lblFoldersList.Name = "lblFoldersList";
             this.lblFoldersList.Size = new System.Drawing.Size(20, 22);
@@ -520,7 +518,7 @@ namespace LorsaRix.PstToMsg
             this.lblFolderName.Checked = true;
             this.lblFolderName.CheckState = System.Windows.Forms.CheckState.Checked;
             this.lblFolderName.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lblFolderName.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.lblFolderName.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblFolderName.Location = new System.Drawing.Point(3, 3);
             this.lblFolderName.Name = "lblFolderName";
             this.lblFolderName.Size = new System.Drawing.Size(424, 21);
@@ -565,7 +563,7 @@ namespace LorsaRix.PstToMsg
             this.tlpMessageDetail.Controls.Add(this.tbFrom, 0, 0);
             this.tlpMessageDetail.Controls.Add(this.wbPreviewPanel, 0, 3);
             this.tlpMessageDetail.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tlpMessageDetail.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.tlpMessageDetail.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.tlpMessageDetail.Location = new System.Drawing.Point(0, 0);
             this.tlpMessageDetail.Name = "tlpMessageDetail";
             this.tlpMessageDetail.RowCount = 4;
@@ -600,7 +598,7 @@ namespace LorsaRix.PstToMsg
             // 
             this.tbSubject.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.tbSubject.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbSubject.Font = new System.Drawing.Font("Microsoft Sans Serif", 14f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.tbSubject.Font = new System.Drawing.Font("Microsoft Sans Serif", 14f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.tbSubject.Location = new System.Drawing.Point(3, 3);
             this.tbSubject.Multiline = true;
             this.tbSubject.Name = "tbSubject";
@@ -613,7 +611,7 @@ namespace LorsaRix.PstToMsg
             // 
             this.tbTo.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.tbTo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbTo.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.tbTo.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.tbTo.Location = new System.Drawing.Point(3, 31);
             this.tbTo.Name = "tbTo";
             this.tbTo.ReadOnly = true;
@@ -624,7 +622,7 @@ namespace LorsaRix.PstToMsg
             // cmdSaveAsMsgEmail
             // 
             this.cmdSaveAsMsgEmail.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.cmdSaveAsMsgEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.cmdSaveAsMsgEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdSaveAsMsgEmail.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.cmdSaveAsMsgEmail.ImageKey = "msg_save";
             this.cmdSaveAsMsgEmail.ImageList = this.il16;
@@ -654,7 +652,7 @@ namespace LorsaRix.PstToMsg
             this.tbAttachments.BackColor = System.Drawing.Color.MistyRose;
             this.tbAttachments.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.tbAttachments.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbAttachments.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.tbAttachments.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.tbAttachments.Location = new System.Drawing.Point(3, 77);
             this.tbAttachments.Name = "tbAttachments";
             this.tbAttachments.ReadOnly = true;
@@ -666,7 +664,7 @@ namespace LorsaRix.PstToMsg
             // 
             this.tbFrom.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.tbFrom.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbFrom.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(0));
+            this.tbFrom.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.tbFrom.Location = new System.Drawing.Point(3, 3);
             this.tbFrom.Name = "tbFrom";
             this.tbFrom.ReadOnly = true;

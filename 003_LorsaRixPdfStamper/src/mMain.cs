@@ -217,8 +217,6 @@ namespace LorsaRix.PdfStamper
                 string strOutputFile = "";
                 string strFileProcessing = "";
 
-                strInputFile = "";
-
                 int intFileCounter = 0;
 
                 // Files are taken in the dictionary's enumeration order. The counter is 1-based so
@@ -341,7 +339,7 @@ namespace LorsaRix.PdfStamper
 
                     // The stored opacity is a percentage, and the stamping calls take a fraction.
                     // For example, 40 becomes 0.4. The image watermark uses the same value.
-                    float fltFontOpacity = (float)PDFWatermark.watermarkFontOpacity / 100.0f;
+                    float fltFontOpacity = PDFWatermark.watermarkFontOpacity / 100.0f;
 
 
                     if (PDFWatermark.WatermarkType == enWatermarkType.eWatermarkImage)
