@@ -25,7 +25,7 @@ namespace LorsaRix.PdfHeaderFooterAdder
 
         public fSaveFilesAsPdf()
         {
-            this.Load += new EventHandler(this.fSaveAsPdf_Load);
+            this.Load += new EventHandler(this.fSaveFilesAsPdf_Load);
             this.InitializeComponent();
         }
 
@@ -517,7 +517,7 @@ namespace LorsaRix.PdfHeaderFooterAdder
                 ProjectData.ClearProjectError();
             }
         }
-        private void fSaveAsPdf_Load(object sender, EventArgs e)
+        private void fSaveFilesAsPdf_Load(object sender, EventArgs e)
         {
             this.subloadOtherOptions();
         }

@@ -263,7 +263,7 @@ namespace LorsaRix.PdfStamper
 
         public fSaveFilesAsPdf()
         {
-            base.Load += new EventHandler(this.fSaveAsPdf_Load);
+            base.Load += new EventHandler(this.fSaveFilesAsPdf_Load);
             this.InitializeComponent();
         }
 

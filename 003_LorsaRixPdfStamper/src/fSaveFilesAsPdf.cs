@@ -206,7 +206,7 @@ namespace LorsaRix.PdfStamper
             }
         }
 
-        private void fSaveAsPdf_Load(object sender, EventArgs e)
+        private void fSaveFilesAsPdf_Load(object sender, EventArgs e)
         {
             this.subloadOtherOptions();
         }
